@@ -382,7 +382,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         string[] XmlFileListParam = null;
         if (File.Exists(Server.MapPath(folderpath + savedFileName)))
         {
-            string path = Server.MapPath(".") + "\\KRADoc\\";
+            string path = Server.MapPath(".") + "/KRADoc/";
             FileInfo verifyFile = new FileInfo(path + verifyFileName);
             FileInfo houseOrRetailFile = new FileInfo(path + savedFileName);
             allFileName = verifyFile.FullName + "~" + houseOrRetailFile.FullName;

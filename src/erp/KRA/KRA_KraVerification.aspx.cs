@@ -374,7 +374,7 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
         string[] SavedFilesNameArr = null;
         string SavedFilesName = null;
         string AppendedFileName = null;
-        string modiPath = Server.MapPath(".") + "\\KRADoc";
+        string modiPath = Server.MapPath(".") + "/KRADoc";
         DirectoryInfo di = new DirectoryInfo(modiPath);
 
         if (di.Exists)

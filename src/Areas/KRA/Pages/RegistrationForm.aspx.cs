@@ -84,7 +84,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             AppliNo = spFilePath[1].ToString();
             CompanyID = spFilePath[2].ToString();
             _EntryProfileType = spFilePath[3].ToString();
-            sDirPath = Server.MapPath(".") + "\\KRADoc";
+            sDirPath = Server.MapPath(".") + "/KRADoc";
             DirectoryInfo dirObj = new DirectoryInfo(sDirPath);
 
             if (dirObj.Exists)
