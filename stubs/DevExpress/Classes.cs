@@ -38,13 +38,6 @@ namespace DevExpress.Web.ASPxClasses
         {
             base.OnPreRender(e);
             Page.ClientScript.RegisterClientScriptBlock(typeof(ASPxWebControl), "dx", ClientScript, true);
-            Page.ClientScript.GetCallbackEventReference(this, "a", "c", "null");
-        }
-
-        protected override void AddAttributesToRender(HtmlTextWriter writer)
-        {
-            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
-            base.AddAttributesToRender(writer);
         }
 
         public override void RenderControl(HtmlTextWriter writer)
@@ -108,6 +101,12 @@ ASPxClient.prototype = {
         protected ASPxCallbackControl(HtmlTextWriterTag tag) : base(tag) { }
 
         protected abstract void RaiseCallback(string argument);
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            Page.ClientScript.GetCallbackEventReference(this, "a", "c", "null");
+        }
 
         void ICallbackEventHandler.RaiseCallbackEvent(string eventArgument) { RaiseCallback(eventArgument); }
 

@@ -271,6 +271,14 @@ namespace DevExpress.Web.ASPxEditors
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
+            if (SelectedIndex < 0 && ViewState["Raw"] != null)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, (string)ViewState["Raw"]);
+                writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText((string)ViewState["Raw"]);
+                writer.RenderEndTag();
+            }
             for (int i = 0; i < Items.Count; i++)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Value, ItemValue(Items[i]));
