@@ -64,14 +64,15 @@
                     <DataItemTemplate><%# GetPartnerDocVerify(Eval("ClientType").ToString(), Eval("IsDocVerifiedContactPerson").ToString()) %></DataItemTemplate>
                 </dxwgv:GridViewDataColumn>
                 <dxwgv:GridViewDataColumn Caption="Status">
-                    <DataItemTemplate><%# GetVerifyStatus(Eval("MatchStatus").ToString(), Eval("ClientType").ToString(), Eval("IsDocVerified").ToString(), Eval("IsDocVerifiedContactPerson").ToString()) %></DataItemTemplate>
+                    <DataItemTemplate><%# GetVerifyStatus(Eval("MatchStatus").ToString(), Eval("ClientType").ToString(), Eval("IsDocVerified").ToString(), Eval("IsDocVerifiedContactPerson").ToString()) == "Verify"
+                        ? string.Format("<a href=\"javascript:VerifyRecord('{0}','{1}','{2}','{3}')\">Verify</a>", Eval("ApplicatnNo"), Eval("CompanyID"), Eval("ClientType"), Eval("EntryProfileStatus"))
+                        : GetVerifyStatus(Eval("MatchStatus").ToString(), Eval("ClientType").ToString(), Eval("IsDocVerified").ToString(), Eval("IsDocVerifiedContactPerson").ToString()) %></DataItemTemplate>
                 </dxwgv:GridViewDataColumn>
                 <dxwgv:GridViewDataColumn Caption="">
                     <DataItemTemplate>
                         <%# Eval("EntryProfileStatus").ToString() == "F" || Eval("EntryProfileStatus").ToString() == "P"
                             ? string.Format("<a href=\"javascript:OpenRecord('{0}','{1}','{2}','{3}','{4}','{5}')\">Open</a>", Eval("ApplicatnNo"), Eval("CompanyID"), Eval("ClientType"), Eval("EntryProfileStatus"), Eval("MatchStatus"), Eval("FormNo"))
                             : string.Format("<a href=\"javascript:OpenRecord('{0}','{1}','{2}','M','{3}','{4}')\">Open maker</a> <a href=\"javascript:OpenRecord('{0}','{1}','{2}','C','{3}','{4}')\">Open checker</a>", Eval("ApplicatnNo"), Eval("CompanyID"), Eval("ClientType"), Eval("MatchStatus"), Eval("FormNo")) %>
-                        <a href="javascript:VerifyRecord('<%# Eval("ApplicatnNo") %>','<%# Eval("CompanyID") %>','<%# Eval("ClientType") %>','<%# Eval("EntryProfileStatus") %>')">Verify</a>
                     </DataItemTemplate>
                 </dxwgv:GridViewDataColumn>
             </Columns>

@@ -70,10 +70,12 @@ ASPxClient.prototype = {
   GetText: function () { var e = this.el(); return e.tagName == 'SELECT' ? (e.selectedIndex < 0 ? '' : e.options[e.selectedIndex].text) : e.value; },
   GetChecked: function () { return this.el().checked; },
   SetChecked: function (v) { this.el().checked = v; },
+  // The answer is handled after WebForm_DoCallback returns: Mono's WebForm.js would hand it over again to a
+  // callback started from inside the handler.
   PerformCallback: function (arg) {
     var s = this;
     __theFormPostData = ''; __theFormPostCollection = []; WebForm_InitCallback();
-    WebForm_DoCallback(this.uid, arg, function (r) { s.Done(r); }, null, function (m) { alert(m); }, true);
+    WebForm_DoCallback(this.uid, arg, function (r) { setTimeout(function () { s.Done(r); }, 0); }, null, function (m) { alert(m); }, true);
   },
   StartEditRow: function (i) { this.PerformCallback('#E|' + i); },
   DeleteRow: function (i) { this.PerformCallback('#D|' + i); },

@@ -298,11 +298,11 @@ namespace DevExpress.Web.ASPxEditors
         {
             for (int i = 0; i < Items.Count; i++)
             {
+                writer.RenderBeginTag(HtmlTextWriterTag.Label);
                 writer.AddAttribute(HtmlTextWriterAttribute.Type, "radio");
                 writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
                 writer.AddAttribute(HtmlTextWriterAttribute.Value, ItemValue(Items[i]));
                 if (i == SelectedIndex) writer.AddAttribute(HtmlTextWriterAttribute.Checked, "checked");
-                writer.RenderBeginTag(HtmlTextWriterTag.Label);
                 writer.RenderBeginTag(HtmlTextWriterTag.Input);
                 writer.RenderEndTag();
                 writer.WriteEncodedText(Items[i].Text);

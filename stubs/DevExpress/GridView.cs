@@ -79,7 +79,7 @@ namespace DevExpress.Web.ASPxGridView
     }
 
     [ParseChildren(true)]
-    public class ASPxGridView : ASPxCallbackControl
+    public class ASPxGridView : ASPxCallbackControl, INamingContainer
     {
         readonly GridViewColumnCollection columns = new GridViewColumnCollection();
         readonly GridViewTemplates templates = new GridViewTemplates();
