@@ -221,7 +221,7 @@ namespace DevExpress.Web.ASPxEditors
 
         public object Value
         {
-            get { return SelectedIndex >= 0 && SelectedIndex < items.Count ? items[SelectedIndex].Value : ViewState["Raw"]; }
+            get { return SelectedIndex >= 0 && SelectedIndex < items.Count ? items[SelectedIndex].Value : (string)ViewState["Raw"] == "" ? null : ViewState["Raw"]; }
             set
             {
                 SelectedIndex = items.FindIndex(item => Convert.ToString(item.Value) == Convert.ToString(value));

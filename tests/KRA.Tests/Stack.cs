@@ -131,6 +131,7 @@ public static class Records
         ["IPVContactType"] = "EM", ["IPVDoneby"] = "EMA0000001", ["EntryType"] = "ADD", ["IsDocVerified"] = "1",
         ["IsDocVerifiedContactPerson"] = "1", ["CreatedBy"] = "1", ["VerifyUser"] = "1", ["BranchName"] = "Kolkata Main", ["BranchID"] = "1",
         ["CommencemntDt"] = "01-01-2000", ["KYCMain_JDAddressFlag"] = "1", ["Master_KYCMain_AccountHolderTypeFlag"] = "0",
+        ["Master_KYCMain_AccountHolderType"] = "0", ["KYCMain_AccountType"] = "0",
     };
 
     static void Write(string name, string node, IEnumerable<IEnumerable<(string, string)>> rows) =>
@@ -160,9 +161,10 @@ public static class Records
     public static void Partners(string appliNo, string entry, params string[] names) =>
         Write($"KRAPartnerRecords_{appliNo}_COM0001_{entry}_Saved", "KRARecord", names.Select(name => new[]
         {
-            ("Name", name), ("DinUid", ""), ("PAN", "PQRST1234A"), ("Address1", "1 Lake Road"), ("PIN", "700029"), ("Country", "1"),
-            ("State", "2"), ("City", "1"), ("Mobile", "9830000000"), ("RelationshipApli", "3"), ("PeP", "4"), ("IPVDoneBy", "EMA0000001"),
-            ("IPVDate", Records.Today), ("EntryType", "ADD"), ("IPVContactType", "EM"), ("CountryText", "India"), ("StateText", "West Bengal"),
+            ("Name", name), ("DinUid", ""), ("PAN", "PQRST1234A"), ("Address1", "1 Lake Road"), ("Address2", ""), ("Address3", ""), ("PIN", "700029"),
+            ("Country", "1"), ("State", "2"), ("City", "1"), ("OPhone", ""), ("RPhone", ""), ("Mobile", "9830000000"), ("Email", ""),
+            ("RelationshipApli", "3"), ("PeP", "4"), ("IPVDoneBy", "EMA0000001"), ("IPVDate", Records.Today), ("RelationWithBroker", ""),
+            ("EntryType", "ADD"), ("StateOther", ""), ("IPVContactType", "EM"), ("CountryText", "India"), ("StateText", "West Bengal"),
             ("CityText", "Kolkata"), ("PepText", "Not Applicable"), ("RelText", "Director"), ("IPVContactTypeText", "Employee"), ("IPVDoneByText", "Amit Sen"),
         }));
 
