@@ -85,7 +85,8 @@
             else if (s.cpRecordAdded == 'T') alert('Partner added.');
             else if (s.cpUpdated == 'U') alert('Partner updated.');
             else if (s.cpAfterRowDeleted == 'D') alert('Partner deleted.');
-            if (window.TxtStateCHOthrE && s.cpStateOthrShow) TxtStateCHOthrE.el().style.display = s.cpStateOthrShow == 'T' ? '' : 'none';
+            var stateOther = window.TxtStateCHOthrE && TxtStateCHOthrE.el();
+            if (stateOther && s.cpStateOthrShow) stateOther.style.display = s.cpStateOthrShow == 'T' ? '' : 'none';
             NextLoad();
         }
 
@@ -364,9 +365,8 @@
             </dxcp:ASPxCallbackPanel>
         </fieldset>
 
-        <dxcp:ASPxCallbackPanel ID="CbpCompare" runat="server" OnCallback="CbpCompare_Callback" ClientSideEvents-EndCallback="CbpCompare_EndCallback">
-            <div id="CompareResult"></div>
-        </dxcp:ASPxCallbackPanel>
+        <dxcp:ASPxCallbackPanel ID="CbpCompare" runat="server" OnCallback="CbpCompare_Callback" ClientSideEvents-EndCallback="CbpCompare_EndCallback" />
+        <div id="CompareResult"></div>
         <dxe:ASPxButton ID="btnSave" runat="server" Text="Submit" onclick="Submit()" />
     </form>
 </body>
