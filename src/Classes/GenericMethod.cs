@@ -27,6 +27,6 @@ public class GenericMethod
     {
         string filter = "tbl_master_branch where branch_id in (" + branchHierarchy + ") and branch_description Like '%RequestLetter%'";
         string columns = "distinct top 10 ltrim(rtrim(branch_description)) as BranchName,branch_id";
-        return (filter + " $" + columns + " $" + " $" + "$").Replace("'", "\\'");
+        return (filter + " $" + columns + " $ $$").Replace("'", "\\'");
     }
 }
