@@ -179,8 +179,9 @@ class TdsConnection(Stream stream, Database db, Procedures procedures)
             else if (results.Count == 0)
                 Done(0xFD, 0, 0, 0);
         }
-        catch (Exception e) when (e is SqlError || e is FormatException || e is InvalidCastException || e is System.Xml.XmlException)
+        catch (Exception e)
         {
+            // Any failure of the statement is the client's error, as on a real server; the server goes on.
             reply.SetLength(0);
             byte[] text = Encoding.Unicode.GetBytes(e.Message);
             reply.WriteByte(0xAA);
