@@ -37,9 +37,10 @@ namespace DevExpress.Web.ASPxEditors
         void IPostBackDataHandler.RaisePostDataChangedEvent() { }
     }
 
-    public class ASPxTextBox : ASPxEdit
+    // An editor of one text, the one posted.
+    public abstract class ASPxTextEdit : ASPxEdit
     {
-        public ASPxTextBox() : base(HtmlTextWriterTag.Input) { }
+        protected ASPxTextEdit(HtmlTextWriterTag tag) : base(tag) { }
 
         public string Text
         {
@@ -47,15 +48,20 @@ namespace DevExpress.Web.ASPxEditors
             set { ViewState["Text"] = value; }
         }
 
+        protected override void LoadPosted(string value)
+        {
+            if (value != null) Text = value;
+        }
+    }
+
+    public class ASPxTextBox : ASPxTextEdit
+    {
+        public ASPxTextBox() : base(HtmlTextWriterTag.Input) { }
+
         public object Value
         {
             get { return Text; }
             set { Text = Convert.ToString(value); }
-        }
-
-        protected override void LoadPosted(string value)
-        {
-            if (value != null) Text = value;
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
@@ -67,20 +73,9 @@ namespace DevExpress.Web.ASPxEditors
         }
     }
 
-    public class ASPxMemo : ASPxEdit
+    public class ASPxMemo : ASPxTextEdit
     {
         public ASPxMemo() : base(HtmlTextWriterTag.Textarea) { }
-
-        public string Text
-        {
-            get { return (string)ViewState["Text"] ?? ""; }
-            set { ViewState["Text"] = value; }
-        }
-
-        protected override void LoadPosted(string value)
-        {
-            if (value != null) Text = value;
-        }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {

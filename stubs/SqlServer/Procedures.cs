@@ -64,9 +64,7 @@ public class Procedures(Database db)
         if (callFor == "PartnerRecord" && callBy == "")
         {
             List<Dictionary<string, string>> maker = Records(Arg(args, "KraXMLMakerPartner"), "KRARecord");
-            Result compare = new("Result");
-            compare.Rows.Add(new object?[] { PartnerKeys(records).SequenceEqual(PartnerKeys(maker)) ? "Matched" : "UnMatched" });
-            return new() { compare };
+            return One("Result", PartnerKeys(records).SequenceEqual(PartnerKeys(maker)) ? "Matched" : "UnMatched");
         }
         if (callFor == "Record" && callBy == "AddVerify_Main")
         {
@@ -79,9 +77,7 @@ public class Procedures(Database db)
                 ["KYCMain_LastName"] = Field(r, "LName"), ["KYCMain_PAN"] = Field(r, "PanNo"),
                 ["KYCMain_VerifyUser"] = Field(r, "VerifyUser"), ["KYCMain_VerifyDate"] = DateTime.Now,
             });
-            Result main = new("RowID");
-            main.Rows.Add(new object?[] { id.ToString() });
-            return new() { main };
+            return One("RowID", id.ToString());
         }
         if (callFor == "PartnerRecord" && callBy == "AddVerify_Partner")
         {
@@ -101,9 +97,7 @@ public class Procedures(Database db)
                     ["KYCDetail_IPVDoneBy"] = Field(p, "IPVDoneBy"), ["KYCDetail_IPVContactType"] = Field(p, "IPVContactType"),
                     ["KYCDetail_RelationWithBroker"] = Field(p, "RelationWithBroker"),
                 });
-            Result partner = new("Result");
-            partner.Rows.Add(new object?[] { "Partner_Record_Verified" });
-            return new() { partner };
+            return One("Result", "Partner_Record_Verified");
         }
         return new() { new Result(ListColumns) };
     }
@@ -150,8 +144,14 @@ public class Procedures(Database db)
                 ["doc_receivedate"] = Field(doc, "doc_receivedate"), ["doc_Note1"] = Field(doc, "doc_Note1"),
                 ["doc_Note2"] = Field(doc, "doc_Note2"),
             });
-        Result result = new("Result");
-        result.Rows.Add(new object?[] { "Document_Verified" });
+        return One("Result", "Document_Verified");
+    }
+
+    // A result set of one row and one column.
+    static List<Result> One(string column, string value)
+    {
+        Result result = new(column);
+        result.Rows.Add(new object?[] { value });
         return new() { result };
     }
 }

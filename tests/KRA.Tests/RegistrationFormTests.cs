@@ -8,20 +8,13 @@ namespace KRA.Tests;
 [Collection("Stack")]
 public class RegistrationFormTests
 {
-    static Browser Open(string appliNo, string entry, string client = "I")
-    {
-        Browser browser = new Browser().SignIn();
-        browser.Get($"/KRA/RegistrationForm.aspx?flid={(entry is "M" or "C" ? "Double" : "Single")}_{appliNo}_COM0001_{entry}&clt={client}&frm=F{appliNo}");
-        return browser;
-    }
-
     static string Verifying(string appliNo, string entry) => $"KRA_{appliNo}_COM0001_{entry}_Verifying";
 
     [Fact]
     public void OpensARecordAsVerifyingWithTheListsFilled()
     {
         Records.Kra("R1A", "F");
-        Browser browser = Open("R1A", "F");
+        Browser browser = Browser.Open("R1A", "F");
         Assert.True(File.Exists(Path.Combine(Records.Doc, Verifying("R1A", "F"))));
         Assert.False(File.Exists(Path.Combine(Records.Doc, "KRA_R1A_COM0001_F_Saved")));
         Assert.Contains("<script>PageLoad();</script>", browser.Page);
@@ -34,7 +27,7 @@ public class RegistrationFormTests
     public void DoubleModeWithoutTheOtherEntryAsksForIt()
     {
         Records.Kra("R1B", "C");
-        Browser browser = Open("R1B", "C");
+        Browser browser = Browser.Open("R1B", "C");
         Assert.Contains("alert('Both Entry Not Found. Please submit Maker Form.');parent.btnShow_Click();", browser.Page);
         Assert.True(File.Exists(Path.Combine(Records.Doc, "KRA_R1B_COM0001_C_Saved")));
     }
@@ -43,7 +36,7 @@ public class RegistrationFormTests
     public void LoadsAndSavesTheCommonSection()
     {
         Records.Kra("R2A", "F");
-        Browser browser = Open("R2A", "F");
+        Browser browser = Browser.Open("R2A", "F");
         Assert.Equal("T", browser.Callback("CbpComon", "BindForEditCmn").Cp["cpBindForCmnEdit"]);
         Assert.Equal(("R2A", "FR2A", "Kolkata Main"), (browser.Form["TxtAppliNo"], browser.Form["TxtFormNo"], browser.Form["TxtBranch"]));
         Assert.Equal("T", browser.Callback("CbpComon", "SaveCommon", ("TxtBranch", "Mumbai Fort"), ("TxtBranch_hidden", "3")).Cp["cpSaveCmn"]);
@@ -55,7 +48,7 @@ public class RegistrationFormTests
     public void LoadsAndSavesTheIdentitySectionWithItsStatusAndHolderTypeLists()
     {
         Records.Kra("R3A", "P", ("ClientType", "N"), ("Status", "47"));
-        Browser browser = Open("R3A", "P", "N");
+        Browser browser = Browser.Open("R3A", "P", "N");
         browser.Callback("CbpIdntty", "BindForEditIdntty");
         Assert.Equal(("ABCDE1234F", "Ravi", "47"), (browser.Form["TxtPan"], browser.Form["TxtApplicntName"], browser.Form["ComboStatus"]));
         Answer status = browser.Callback("ComboStatus", "NonIndividualBind~47");
@@ -75,7 +68,7 @@ public class RegistrationFormTests
     public void LoadsAndSavesTheAddressSection()
     {
         Records.Kra("R4A", "F");
-        Browser browser = Open("R4A", "F");
+        Browser browser = Browser.Open("R4A", "F");
         browser.Callback("CbpAdrs", "BindForEditAdrs");
         Assert.Equal(("12 Park Street", "700016", "1"), (browser.Form["TxtAddress1"], browser.Form["TxtPin"], browser.Form["ComboCity"]));
         Assert.Equal("T", browser.Callback("CbpAdrs", "SaveAdrs", ("TxtAddress1", "7 Camac Street"), ("ComboCity", "2")).Cp["cpSaveAdrs"]);
@@ -87,7 +80,7 @@ public class RegistrationFormTests
     public void LoadsAndSavesOtherDetailsAndRewiresTheIpvLookup()
     {
         Records.Kra("R5A", "F", ("NetWrth", "500000"));
-        Browser browser = Open("R5A", "F");
+        Browser browser = Browser.Open("R5A", "F");
         Assert.Equal("T", browser.Callback("CbpOthrDtls", "BindForEditOthrDtls").Cp["cpBindForEditOthrDtls"]);
         Assert.Equal(("500000", "Amit  Sen", "Main~Manager~EMA0000001"), (browser.Form["TxtAmnt"], browser.Form["TxtIPVby"], browser.Form["TxtIPVby_hidden"]));
         Answer saved = browser.Callback("CbpOthrDtls", "SaveOthrDtls", ("TxtAmnt", "750000"));
@@ -102,7 +95,7 @@ public class RegistrationFormTests
     public void SubmitsOtherDetails()
     {
         Records.Kra("R5B", "F", ("OtherDetails", "N"));
-        Browser browser = Open("R5B", "F");
+        Browser browser = Browser.Open("R5B", "F");
         Assert.Equal("T", browser.Callback("CbpOthrDtls", "BindForEditOthrDtls").Cp["cpOthrDtlsSavedOrNot"]);
         Assert.Equal("T", browser.Callback("CbpOthrDtls", "SubmitOthrDtls", ("MemoOthrInfo", "Submitted")).Cp["cpSaved"]);
         Assert.Equal(("Submitted", "Y"), (Records.Field(Verifying("R5B", "F"), "OtherInfo"), Records.Field(Verifying("R5B", "F"), "OtherDetails")));
@@ -119,7 +112,7 @@ public class RegistrationFormTests
     public void AddsEditsAndDeletesPartners()
     {
         Records.Kra("R6A", "P", ("ClientType", "N"));
-        Browser browser = Open("R6A", "P", "N");
+        Browser browser = Browser.Open("R6A", "P", "N");
         browser.Callback("GvCHRecord", "BindForEditPartnerRecord");
         Assert.Equal("T", browser.Callback("GvCHRecord", "SaveRecords~4~R6A", Partner).Cp["cpRecordAdded"]);
         Answer added = browser.Callback("GvCHRecord", "SaveRecords~6~R6A", ("TxtCHName", "Vikram Shah"));
@@ -160,7 +153,7 @@ public class RegistrationFormTests
         string appliNo = "R6" + alert;
         Records.Kra(appliNo, "P", ("ClientType", "N"));
         Records.Partners(appliNo, "P", "Asha Rao");
-        Browser browser = Open(appliNo, "P", "N");
+        Browser browser = Browser.Open(appliNo, "P", "N");
         browser.Callback("GvCHRecord", "BindForEditPartnerRecord");
         browser.Callback("GvCHRecord", "#E|0");
         if (emptied == "") browser.Form["GvCHRecord$EditForm$TxtCHNameE"] = "";
@@ -182,7 +175,7 @@ public class RegistrationFormTests
         string appliNo = "R7" + string.Concat(types);
         Records.Kra(appliNo, "F");
         if (types.Length > 0) Records.Docs(appliNo, "F", types);
-        Answer answer = Open(appliNo, "F").Callback("CbpImage", "CheckImage");
+        Answer answer = Browser.Open(appliNo, "F").Callback("CbpImage", "CheckImage");
         Assert.Equal((check, ready), (answer.Cp["cpDocumentCheckng"], answer.Cp["cpImageChecked"]));
     }
 
@@ -195,15 +188,15 @@ public class RegistrationFormTests
             Records.Kra(appliNo, "C", ("ClientType", "N"), ("PanNo", appliNo == "R8A" ? "ZZZZZ9999Z" : "ABCDE1234F"), ("Mobile", appliNo == "R8A" ? "98" : ""));
             Records.Partners(appliNo, "M", "Asha Rao");
             Records.Partners(appliNo, "C", appliNo == "R8A" ? "Asha R" : "Asha Rao");
-            Open(appliNo, "M", "N");
+            Browser.Open(appliNo, "M", "N");
         }
-        Browser differing = Open("R8A", "C", "N");
+        Browser differing = Browser.Open("R8A", "C", "N");
         Answer compare = differing.Callback("CbpCompare", "BindCompareControls~");
         Assert.Equal(("T", "Row10_Col1~Row19_Col1~"), (compare.Cp["cpCompareControls"], compare.Cp["cpMisMatchControls"]));
         Assert.Contains("Row00_Col1~", compare.Cp["cpMatchControls"]);
         Assert.Equal("UnMatched", differing.Callback("CbpCompare", "BindComparePartner~").Cp["cpPartnerRecordCompare"]);
 
-        Browser same = Open("R8B", "C", "N");
+        Browser same = Browser.Open("R8B", "C", "N");
         Assert.Equal(("F", null), (same.Callback("CbpCompare", "BindCompareControls~").Cp["cpCompareControls"], same.Callback("CbpCompare", "BindCompareControls~").Cp["cpMisMatchControls"]));
         Assert.Equal("Matched", same.Callback("CbpCompare", "BindComparePartner~").Cp["cpPartnerRecordCompare"]);
     }
@@ -219,7 +212,7 @@ public class RegistrationFormTests
     public void LooksUpBranchesCountriesAndContacts()
     {
         Records.Kra("R9A", "F");
-        Browser browser = Open("R9A", "F");
+        Browser browser = Browser.Open("R9A", "F");
         Assert.Equal("[[\"Kolkata Main\",\"1\"],[\"Kolkata Salt Lake\",\"2\"]]", Lookup(browser, "TxtBranch", "kol"));
         Assert.Equal("[]", Lookup(browser, "TxtBranch", "Mumbai"));
         Assert.Equal("[[\"Nepal\",\"2\",\"Nepal\"]]", Lookup(browser, "TxtOthr", "ep"));
@@ -231,7 +224,7 @@ public class RegistrationFormTests
     public void SavesThePickedIpvPersonsInternalId()
     {
         Records.Kra("R9B", "F");
-        Browser browser = Open("R9B", "F");
+        Browser browser = Browser.Open("R9B", "F");
         browser.Callback("CbpOthrDtls", "BindForEditOthrDtls");
         browser.Callback("CbpOthrDtls", "SaveOthrDtls", ("TxtIPVby", "Ritu K Das"), ("TxtIPVby_hidden", "Main~Executive~EMA0000002"));
         Assert.Equal("EMA0000002", Records.Field(Verifying("R9B", "F"), "IPVDoneby"));

@@ -59,6 +59,14 @@ public class Browser
         return this;
     }
 
+    // The registration form on a record, as the verification page opens it.
+    public static Browser Open(string appliNo, string entry, string client = "I")
+    {
+        Browser browser = new Browser().SignIn();
+        browser.Get($"/KRA/RegistrationForm.aspx?flid={(entry is "M" or "C" ? "Double" : "Single")}_{appliNo}_COM0001_{entry}&clt={client}&frm=F{appliNo}");
+        return browser;
+    }
+
     public string Get(string url)
     {
         HttpResponseMessage response = http.GetAsync(url).Result;

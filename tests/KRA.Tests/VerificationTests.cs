@@ -79,9 +79,6 @@ public class VerificationTests
         Assert.Contains("RegistrationForm.aspx?flid=", browser.Page);
     }
 
-    static void Open(string appliNo, string entry, string client = "I") =>
-        new Browser().SignIn().Get($"/KRA/RegistrationForm.aspx?flid={(entry is "M" or "C" ? "Double" : "Single")}_{appliNo}_COM0001_{entry}&clt={client}&frm=F{appliNo}");
-
     static string Log(string path) => Path.Combine(Stack.Root, "src/KRA/KRALog", path);
 
     [Fact]
@@ -89,7 +86,7 @@ public class VerificationTests
     {
         Records.Kra("V4A", "F");
         Records.Docs("V4A", "F", 1, 2, 3);
-        Open("V4A", "F");
+        Browser.Open("V4A", "F");
         var (browser, _) = List("SingleVerification");
         Assert.Equal("T", browser.Callback("GvVerified", "SingleFormVerify~V4A~COM0001~I").Cp["cpAfterVerify"]);
         Assert.True(File.Exists(Log("KRADoc/KRA_V4A_COM0001_F_Verifying")));
@@ -100,9 +97,7 @@ public class VerificationTests
 
         // The documents went into tbl_master_document for the form number: a new record of that client brings them back.
         Records.Kra("V4B", "F", ("ClntID", "FV4A"));
-        Open("V4B", "F");
-        browser = new Browser().SignIn();
-        browser.Get("/KRA/RegistrationForm.aspx?flid=Single_V4B_COM0001_F&clt=I&frm=FV4B");
+        browser = Browser.Open("V4B", "F");
         browser.Callback("CbpOthrDtls", "BindForEditOthrDtls");
         Assert.Equal(new[] { "1", "2", "3" }, Records.Read("KRADocRecords_V4B_COM0001_F", "KRADocRecord").Select(d => (string)d.Element("doc_documentTypeId")!));
         Assert.True(File.Exists(Path.Combine(Records.Doc, "V4AF/doc1.pdf")));
@@ -112,7 +107,7 @@ public class VerificationTests
     public void DoesNotVerifyARecordWhoseDocumentsAreNotVerified()
     {
         Records.Kra("V4N", "P", ("ClientType", "N"), ("IsDocVerifiedContactPerson", "0"));
-        Open("V4N", "P", "N");
+        Browser.Open("V4N", "P", "N");
         var (browser, _) = List("SingleVerification");
         browser.Callback("GvVerified", "SingleFormVerify~V4N~COM0001~N");
         Assert.True(File.Exists(Path.Combine(Records.Doc, "KRA_V4N_COM0001_P_Verifying")));
@@ -128,8 +123,8 @@ public class VerificationTests
             Records.Docs("V5A", entry, 1, 2, 3, 5);
             Records.Partners("V5A", entry, "Asha Rao", "Vikram Shah");
         }
-        Open("V5A", "M", "N");
-        Open("V5A", "C", "N");
+        Browser.Open("V5A", "M", "N");
+        Browser.Open("V5A", "C", "N");
         var (browser, _) = List("DoubleVerification");
         browser.Callback("GvVerified", "DoubleFormVerify~V5A~COM0001~N");
         foreach (string file in new[] { "KRA_V5A_COM0001_C_Verifying", "KRA_V5A_COM0001_M_Verifying", "KRAPartnerRecords_V5A_COM0001_C_Saved",
@@ -139,9 +134,7 @@ public class VerificationTests
 
         // The partners went into Master_KYCDetail under the record's form number: a new entry of that form loads them.
         Records.Kra("V5B", "F", ("ClientType", "N"), ("FormNo", "FV5A"));
-        Browser form = new Browser().SignIn();
-        form.Get("/KRA/RegistrationForm.aspx?flid=Single_V5B_COM0001_F&clt=N&frm=FV5A");
-        Answer partners = form.Callback("GvCHRecord", "BindForEditPartnerRecord");
+        Answer partners = Browser.Open("V5B", "F", "N").Callback("GvCHRecord", "BindForEditPartnerRecord");
         Assert.Contains("<td>Asha Rao</td><td>PQRST1234A</td><td>1 Lake Road</td><td>Kolkata</td><td>West Bengal</td><td>India</td>", partners.Html);
         Assert.Contains("Vikram Shah", partners.Html);
         Assert.Equal(2, Records.Read("KRAPartnerRecords_V5B_COM0001_F_Saved", "KRARecord").Length);
