@@ -89,6 +89,7 @@ namespace DevExpress.Web.ASPxEditors
         }
     }
 
+    // A text input holding the date as yyyy-MM-dd: ASP.NET's callback script sends no input of type date.
     public class ASPxDateEdit : ASPxEdit
     {
         const string Format = "yyyy-MM-dd";
@@ -122,7 +123,8 @@ namespace DevExpress.Web.ASPxEditors
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
-            writer.AddAttribute(HtmlTextWriterAttribute.Type, "date");
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "text");
+            writer.AddAttribute("placeholder", "yyyy-mm-dd");
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
             writer.AddAttribute(HtmlTextWriterAttribute.Value, Value == null ? "" : Date.ToString(Format, CultureInfo.InvariantCulture));
             base.AddAttributesToRender(writer);

@@ -58,10 +58,11 @@ public class RegistrationFormTests
         Answer holders = browser.Callback("cmbAccHolderType", "1");
         Assert.Contains("US Citizen", holders.Html);
         Assert.DoesNotContain("Not Applicable", holders.Html);
-        browser.Callback("CbpIdntty", "SaveIdntty~48", ("TxtPan", "ABCDE9999F"), ("cmbAccHolderTypeFlag", "1"), ("cmbAccHolderType", "3"));
+        browser.Callback("CbpIdntty", "SaveIdntty~48", ("TxtPan", "ABCDE9999F"), ("cmbAccHolderTypeFlag", "1"), ("cmbAccHolderType", "3"), ("IncorpDt", "2001-02-03"));
         string file = Verifying("R3A", "P");
         Assert.Equal(("48", "ABCDE9999F", "1", "3"), (Records.Field(file, "Status"), Records.Field(file, "PanNo"),
             Records.Field(file, "Master_KYCMain_AccountHolderTypeFlag"), Records.Field(file, "Master_KYCMain_AccountHolderType")));
+        Assert.Equal(("02-03-2001", "01-15-1980"), (Records.Field(file, "DateOfInCorp"), Records.Field(file, "DOB")));
     }
 
     [Fact]

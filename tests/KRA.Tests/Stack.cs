@@ -80,11 +80,13 @@ public class Browser
     public string Post(string url, Dictionary<string, string> values) =>
         http.PostAsync(url, new FormUrlEncodedContent(values)).Result.Content.ReadAsStringAsync().Result;
 
-    // A control's PerformCallback: the form's current fields, the control's id and the argument; the answer's fields
-    // replace those the control held, as the script puts the new content in place.
+    // A control's PerformCallback: the form's current fields, the control's id and the argument; a value typed into an
+    // input that WebForm_InitCallback skips is not sent. The answer's fields replace those the control held, as the
+    // script puts the new content in place.
     public Answer Callback(string target, string argument, params (string Name, string Value)[] values)
     {
-        foreach ((string name, string value) in values) Form[name] = value;
+        foreach ((string name, string value) in values)
+            if (!Regex.IsMatch(Page, $"<input type=\"(?!(?:text|hidden|password|radio|checkbox)\")[^\"]*\" name=\"{Regex.Escape(name)}\"")) Form[name] = value;
         string answer = Post(path, new(Form) { ["__CALLBACKID"] = target, ["__CALLBACKPARAM"] = argument });
         Assert.True(answer.StartsWith("0|"), answer);
         JsonElement json = JsonDocument.Parse(answer[2..]).RootElement;
@@ -110,7 +112,8 @@ public class Browser
             }
             else if (tag.Groups[1].Value == "textarea")
                 fields[name] = WebUtility.HtmlDecode(rest[..rest.IndexOf("</textarea>")]);
-            else if (a.GetValueOrDefault("type") is not ("button" or "submit") && (a.GetValueOrDefault("type") is not ("radio" or "checkbox") || a.ContainsKey("checked")))
+            // WebForm_InitCallback's rule: text, hidden and password inputs, checked checkboxes and radios; no other type.
+            else if (a.GetValueOrDefault("type", "text") is "text" or "hidden" or "password" || (a.GetValueOrDefault("type") is "radio" or "checkbox" && a.ContainsKey("checked")))
                 fields[name] = a.GetValueOrDefault("value", "");
         }
         return fields;

@@ -33,13 +33,14 @@ public class VerificationTests
     }
 
     [Fact]
-    public void ListsSingleEntriesWithCategoryPartnerDocumentsAndStatus()
+    public void ListsSingleEntriesOfTheDateRangeWithCategoryPartnerDocumentsAndStatus()
     {
         Records.Kra("V2I", "F");
         Records.Kra("V2N", "P", ("ClientType", "N"), ("IsDocVerifiedContactPerson", "0"));
         Records.Kra("V2X", "F", ("CompanyID", "COM0009"));
         Records.Kra("V2M", "M");
-        var (_, list) = List("SingleVerification");
+        Records.Kra("V2O", "F", ("ApplicatnDt", "06-15-2020"));
+        var (browser, list) = List("SingleVerification");
         Assert.Contains("Individual</td><td><span style=\"color: #ccc\">Not Applicable</span></td><td><a href=\"javascript:VerifyRecord('V2I'", Row(list, "V2I"));
         string partner = Row(list, "V2N");
         Assert.Contains("Non-Individual", partner);
@@ -47,7 +48,12 @@ public class VerificationTests
         Assert.Contains("Check If Partner Documents Is Verified.", partner);
         Assert.DoesNotContain("<td>V2X</td>", list.Html);
         Assert.DoesNotContain("<td>V2M</td>", list.Html);
+        Assert.DoesNotContain("<td>V2O</td>", list.Html);
         Assert.DoesNotContain("Match Status", list.Html);
+
+        Answer june = browser.Callback("GvVerified", "ShowData~SingleVerification", ("DtFrom", "2020-06-01"), ("DtTo", "2020-06-30"));
+        Row(june, "V2O");
+        Assert.DoesNotContain("<td>V2I</td>", june.Html);
     }
 
     [Fact]
