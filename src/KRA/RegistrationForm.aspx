@@ -221,6 +221,23 @@
                 <div class="row">Jurisdiction of residence <dxe:ASPxComboBox ID="cmbJurisdictionofresidence" runat="server" /> TIN <dxe:ASPxTextBox ID="txtResidentTIN" runat="server" /></div>
                 <div class="row" id="Row13_Col1">Identity proof <dxe:ASPxComboBox ID="ComboIdentityProof" runat="server" /> number <dxe:ASPxTextBox ID="txtIdentityNo" runat="server" /></div>
                 <div class="row" id="divOthrID">Other identity proof <dxe:ASPxTextBox ID="TxtOthrProof" runat="server" /></div>
+                <%-- Filled by the Identity section's load (BindForEditIdntty), so inside its panel. --%>
+                <div class="row">Correspondence address type <dxe:ASPxComboBox ID="cmbAddressType" runat="server" />
+                    district <dxe:ASPxTextBox ID="txtLocDist" runat="server" /> permanent address district <dxe:ASPxTextBox ID="txtPAdddist" runat="server" /></div>
+                <div class="row">Address in jurisdiction <dxe:ASPxComboBox ID="cmbJDAddressType" runat="server" />
+                    proof <dxe:ASPxComboBox ID="cmbJDCrpndsAdrs" runat="server">
+                        <Items>
+                            <dxe:ListEditItem Text="Select" Value="0" />
+                            <dxe:ListEditItem Text="Passport" Value="1" />
+                            <dxe:ListEditItem Text="Ration Card" Value="2" />
+                        </Items>
+                    </dxe:ASPxComboBox> type <dxe:ASPxComboBox ID="cmbJDAddType" runat="server" />
+                    <dxe:ASPxTextBox ID="txtJDAddress1" runat="server" /><dxe:ASPxTextBox ID="txtJDAddress2" runat="server" /><dxe:ASPxTextBox ID="txtJDAddress3" runat="server" />
+                    country <dxe:ASPxComboBox ID="cmbJDCountry" runat="server" /> district <dxe:ASPxTextBox ID="txtJDDistrict" runat="server" />
+                    state <dxe:ASPxComboBox ID="cmbJDState" runat="server" /> city <dxe:ASPxComboBox ID="cmbJDCity" runat="server" />
+                    PIN <dxe:ASPxTextBox ID="txtJDPin" runat="server" /> other proof <dxe:ASPxTextBox ID="txtJDOthrAdrsPrf" runat="server" />
+                    valid till <dxe:ASPxDateEdit ID="dateJDValidDt" runat="server" />
+                </div>
                 <dxe:ASPxButton ID="BtnPrvIdntty" runat="server" Text="Previous" onclick="Show('Div_Common_Show')" />
                 <dxe:ASPxButton ID="BtnSaveIdntty" runat="server" Text="Save" onclick="SaveStatus()" />
                 <dxe:ASPxButton ID="BtnEditIdntty" runat="server" Text="Update" onclick="SaveStatus()" />
@@ -230,9 +247,9 @@
 
         <fieldset id="Div_Address_Show" runat="server"><legend>Address</legend>
             <dxcp:ASPxCallbackPanel ID="CbpAdrs" runat="server" OnCallback="CbpAdrs_Callback" ClientSideEvents-EndCallback="CbpAdrs_EndCallback">
-                <div class="row" id="Row15_Col1">Correspondence address <dxe:ASPxComboBox ID="cmbAddressType" runat="server" />
+                <div class="row" id="Row15_Col1">Correspondence address
                     <dxe:ASPxTextBox ID="TxtAddress1" runat="server" /><dxe:ASPxTextBox ID="TxtAddress2" runat="server" /><dxe:ASPxTextBox ID="TxtAddress3" runat="server" />
-                    district <dxe:ASPxTextBox ID="txtLocDist" runat="server" /> city <dxe:ASPxComboBox ID="ComboCity" runat="server" />
+                    city <dxe:ASPxComboBox ID="ComboCity" runat="server" />
                     PIN <dxe:ASPxTextBox ID="TxtPin" runat="server" /> state <dxe:ASPxComboBox ID="ComboState" runat="server" />
                     other state <dxe:ASPxTextBox ID="TxtStateOthr" runat="server" /> country <dxe:ASPxComboBox ID="ComboCountry" runat="server" />
                 </div>
@@ -241,20 +258,12 @@
                 <div class="row" id="Row17_Col3"><dxe:ASPxCheckBox ID="CbSame" runat="server" /> Permanent address same as correspondence address</div>
                 <div class="row" id="Row16_Col2">Permanent address <dxe:ASPxComboBox ID="cmbPaddressType" runat="server" />
                     <dxe:ASPxTextBox ID="TxtAddress1P" runat="server" /><dxe:ASPxTextBox ID="TxtAddress2P" runat="server" /><dxe:ASPxTextBox ID="TxtAddress3P" runat="server" />
-                    district <dxe:ASPxTextBox ID="txtPAdddist" runat="server" /> city <dxe:ASPxComboBox ID="ComboCityP" runat="server" />
+                    city <dxe:ASPxComboBox ID="ComboCityP" runat="server" />
                     PIN <dxe:ASPxTextBox ID="TxtPinP" runat="server" /> state <dxe:ASPxComboBox ID="ComboStateP" runat="server" />
                     other state <dxe:ASPxTextBox ID="TxtStateOthrP" runat="server" /> country <dxe:ASPxComboBox ID="ComboCountryP" runat="server" />
                 </div>
                 <div class="row" id="Row18_Col1">Permanent address proof <dxe:ASPxComboBox ID="ComboRegAdrs" runat="server" />
                     other <dxe:ASPxTextBox ID="TxtOthrAdrsPrfP" runat="server" /> valid till <dxe:ASPxDateEdit ID="ValidDtP" runat="server" /></div>
-                <div class="row">Address in jurisdiction <dxe:ASPxComboBox ID="cmbJDAddressType" runat="server" />
-                    proof <dxe:ASPxComboBox ID="cmbJDCrpndsAdrs" runat="server" /> type <dxe:ASPxComboBox ID="cmbJDAddType" runat="server" />
-                    <dxe:ASPxTextBox ID="txtJDAddress1" runat="server" /><dxe:ASPxTextBox ID="txtJDAddress2" runat="server" /><dxe:ASPxTextBox ID="txtJDAddress3" runat="server" />
-                    country <dxe:ASPxComboBox ID="cmbJDCountry" runat="server" /> district <dxe:ASPxTextBox ID="txtJDDistrict" runat="server" />
-                    state <dxe:ASPxComboBox ID="cmbJDState" runat="server" /> city <dxe:ASPxComboBox ID="cmbJDCity" runat="server" />
-                    PIN <dxe:ASPxTextBox ID="txtJDPin" runat="server" /> other proof <dxe:ASPxTextBox ID="txtJDOthrAdrsPrf" runat="server" />
-                    valid till <dxe:ASPxDateEdit ID="dateJDValidDt" runat="server" />
-                </div>
                 <div class="row" id="Row19_Col1">Phone (office) <dxe:ASPxTextBox ID="TxtTelOfc" runat="server" /> (residence) <dxe:ASPxTextBox ID="TxtTelRes" runat="server" />
                     fax <dxe:ASPxTextBox ID="TxtFaxNo" runat="server" /> mobile <dxe:ASPxTextBox ID="TxtMobileNo" runat="server" /> e-mail <dxe:ASPxTextBox ID="TxtEmlID" runat="server" /></div>
                 <dxe:ASPxButton ID="BtnAdrsPrevious" runat="server" Text="Previous" onclick="Show('Div_Identity_Show')" />

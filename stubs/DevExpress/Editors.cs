@@ -190,6 +190,7 @@ namespace DevExpress.Web.ASPxEditors
 
     public class ListEditItem
     {
+        public ListEditItem() { }
         public ListEditItem(string text, object value) { Text = text; Value = value; }
         public string Text { get; set; }
         public object Value { get; set; }

@@ -78,6 +78,24 @@ public class RegistrationFormTests
     }
 
     [Fact]
+    public void KeepsTheJurisdictionAddressThatTheIdentityLoadFills()
+    {
+        Records.Kra("R4B", "F", ("KYCMain_JDAddressFlag", "3"), ("KYCMain_JDAddress1", "5 FC Road"), ("KYCMain_JDDistrict", "Pune"),
+            ("KYCMain_JDState", "1"), ("KYCMain_JDAddressType", "2"), ("KYCMain_JDCity", "2"), ("KYCMain_JDCountry", "1"), ("KYCMain_JDAddressProof", "1"));
+        Browser browser = Browser.Open("R4B", "F");
+        Answer identity = browser.Callback("CbpIdntty", "BindForEditIdntty");
+        Assert.Equal(("3", "5 FC Road", "Pune"), (browser.Form["cmbJDAddressType"], browser.Form["txtJDAddress1"], browser.Form["txtJDDistrict"]));
+        Assert.Matches("<option value=\"2\">\\s*Ration Card", identity.Html[identity.Html.IndexOf("id=\"cmbJDCrpndsAdrs\"")..]);
+        browser.Callback("CbpAdrs", "BindForEditAdrs");
+        browser.Callback("CbpAdrs", "SaveAdrs");
+        string file = Verifying("R4B", "F");
+        Assert.Equal(("3", "5 FC Road", "Pune", "1"), (Records.Field(file, "KYCMain_JDAddressFlag"), Records.Field(file, "KYCMain_JDAddress1"),
+            Records.Field(file, "KYCMain_JDDistrict"), Records.Field(file, "KYCMain_JDAddressProof")));
+        browser.Callback("CbpAdrs", "SaveAdrs", ("cmbJDCrpndsAdrs", "2"));
+        Assert.Equal("2", Records.Field(file, "KYCMain_JDAddressProof"));
+    }
+
+    [Fact]
     public void LoadsAndSavesOtherDetailsAndRewiresTheIpvLookup()
     {
         Records.Kra("R5A", "F", ("NetWrth", "500000"));
