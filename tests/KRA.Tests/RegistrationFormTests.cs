@@ -84,13 +84,13 @@ public class RegistrationFormTests
             ("KYCMain_JDState", "1"), ("KYCMain_JDAddressType", "2"), ("KYCMain_JDCity", "2"), ("KYCMain_JDCountry", "1"), ("KYCMain_JDAddressProof", "1"));
         Browser browser = Browser.Open("R4B", "F");
         Answer identity = browser.Callback("CbpIdntty", "BindForEditIdntty");
-        Assert.Equal(("3", "5 FC Road", "Pune"), (browser.Form["cmbJDAddressType"], browser.Form["txtJDAddress1"], browser.Form["txtJDDistrict"]));
+        Assert.Equal(("3", "5 FC Road", "Pune", "1"), (browser.Form["cmbJDAddressType"], browser.Form["txtJDAddress1"], browser.Form["txtJDDistrict"], browser.Form["cmbJDState"]));
         Assert.Matches("<option value=\"2\">\\s*Ration Card", identity.Html[identity.Html.IndexOf("id=\"cmbJDCrpndsAdrs\"")..]);
         browser.Callback("CbpAdrs", "BindForEditAdrs");
         browser.Callback("CbpAdrs", "SaveAdrs");
         string file = Verifying("R4B", "F");
-        Assert.Equal(("3", "5 FC Road", "Pune", "1"), (Records.Field(file, "KYCMain_JDAddressFlag"), Records.Field(file, "KYCMain_JDAddress1"),
-            Records.Field(file, "KYCMain_JDDistrict"), Records.Field(file, "KYCMain_JDAddressProof")));
+        Assert.Equal(("3", "5 FC Road", "Pune", "1", "1"), (Records.Field(file, "KYCMain_JDAddressFlag"), Records.Field(file, "KYCMain_JDAddress1"),
+            Records.Field(file, "KYCMain_JDDistrict"), Records.Field(file, "KYCMain_JDState"), Records.Field(file, "KYCMain_JDAddressProof")));
         browser.Callback("CbpAdrs", "SaveAdrs", ("cmbJDCrpndsAdrs", "2"));
         Assert.Equal("2", Records.Field(file, "KYCMain_JDAddressProof"));
     }
@@ -102,10 +102,13 @@ public class RegistrationFormTests
         Browser browser = Browser.Open("R5A", "F");
         Assert.Equal("T", browser.Callback("CbpOthrDtls", "BindForEditOthrDtls").Cp["cpBindForEditOthrDtls"]);
         Assert.Equal(("500000", "Amit  Sen", "Main~Manager~EMA0000001"), (browser.Form["TxtAmnt"], browser.Form["TxtIPVby"], browser.Form["TxtIPVby_hidden"]));
-        Answer saved = browser.Callback("CbpOthrDtls", "SaveOthrDtls", ("TxtAmnt", "750000"));
+        Answer saved = browser.Callback("CbpOthrDtls", "SaveOthrDtls", ("TxtAmnt", "750000"), ("Services", "rdYes"), ("Forex", "rdForexY"));
         Assert.Equal("T", saved.Cp["cpShowSubmit"]);
         Assert.Equal(("750000", "EMA0000001", "Y"), (Records.Field(Verifying("R5A", "F"), "NetWrth"), Records.Field(Verifying("R5A", "F"), "IPVDoneby"),
             Records.Field(Verifying("R5A", "F"), "IPVDone")));
+        Browser reopened = Browser.Open("R5A", "F");
+        reopened.Callback("CbpOthrDtls", "BindForEditOthrDtls");
+        Assert.Equal(("rdYes", "rdForexY", null), (reopened.Form["Services"], reopened.Form["Forex"], reopened.Form.GetValueOrDefault("Gaming")));
         Assert.Contains("cnt_contactType = \\&#39;BO\\&#39;", browser.Callback("CbpIpvBy", "BindIPVBy~BO").Html);
         Assert.Contains("cnt_contactType = \\&#39;RA\\&#39;", browser.Callback("CbpCHIpvBy", "BindIPVCHBy~RA").Html);
     }
@@ -184,18 +187,21 @@ public class RegistrationFormTests
     }
 
     [Theory]
-    [InlineData(new int[0], "F", null)]
-    [InlineData(new[] { 1, 2 }, "Less", null)]
-    [InlineData(new[] { 1, 2, 4 }, "Less", null)]
-    [InlineData(new[] { 1, 2, 2 }, "Exist", null)]
-    [InlineData(new[] { 1, 2, 3 }, null, "T")]
-    public void ChecksTheAttachedDocuments(int[] types, string? check, string? ready)
+    [InlineData(new int[0], "I", "F", null)]
+    [InlineData(new[] { 1, 2 }, "I", "Less", null)]
+    [InlineData(new[] { 1, 2, 4 }, "I", "Less", null)]
+    [InlineData(new[] { 1, 2, 2 }, "I", "Exist", null)]
+    [InlineData(new[] { 1, 2, 3 }, "I", null, "T")]
+    [InlineData(new[] { 1, 2, 3 }, "N", "Partner", null)]
+    [InlineData(new[] { 1, 2, 3, 5 }, "N", null, "T")]
+    public void ChecksTheAttachedDocuments(int[] types, string client, string? check, string? ready)
     {
-        string appliNo = "R7" + string.Concat(types);
-        Records.Kra(appliNo, "F");
+        string appliNo = "R7" + client + string.Concat(types);
+        Records.Kra(appliNo, "F", ("ClientType", client));
         if (types.Length > 0) Records.Docs(appliNo, "F", types);
-        Answer answer = Browser.Open(appliNo, "F").Callback("CbpImage", "CheckImage");
-        Assert.Equal((check, ready), (answer.Cp["cpDocumentCheckng"], answer.Cp["cpImageChecked"]));
+        if (client == "N") Records.Partners(appliNo, "F", "Asha Rao");
+        Answer answer = Browser.Open(appliNo, "F", client).Callback("CbpImage", "CheckImage");
+        Assert.Equal((check, ready), (answer.Cp["cpPartnerDocumentCheckng"] == "F" ? "Partner" : answer.Cp["cpDocumentCheckng"], answer.Cp["cpImageChecked"]));
     }
 
     [Fact]

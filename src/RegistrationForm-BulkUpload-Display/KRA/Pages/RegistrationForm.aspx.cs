@@ -205,7 +205,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
             cmbJDCountry.Value = dsKRAXML.Tables[0].Rows[0]["KYCMain_JDCountry"].ToString();
             txtJDDistrict.Value = dsKRAXML.Tables[0].Rows[0]["KYCMain_JDDistrict"].ToString();
             txtJDPin.Value = dsKRAXML.Tables[0].Rows[0]["KYCMain_JDZip"].ToString();
-            cmbJDState.Value = dsKRAXML.Tables[0].Rows[0]["KYCMain_JDDistrict"].ToString();
+            cmbJDState.Value = dsKRAXML.Tables[0].Rows[0]["KYCMain_JDState"].ToString();
             dateJDValidDt.Value = Convert.ToString(dsKRAXML.Tables[0].Rows[0]["KYCMain_JDAddressProofValidDate"].ToString());
 
             #region

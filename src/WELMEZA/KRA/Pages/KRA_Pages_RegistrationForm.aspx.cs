@@ -235,7 +235,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
                 if (ClntType == "N")
                 {
                     int pcnt = 0;
-                    string ContactPath = "../KRA/KRADoc/KRAPartnerRecords_" + AppliNo + "_" + CompanyID + "_" + _EntryProfileType + "_Inserting";
+                    string ContactPath = "../KRA/KRADoc/KRAPartnerRecords_" + AppliNo + "_" + CompanyID + "_" + _EntryProfileType + "_Saved";
 
                     if (File.Exists(Server.MapPath(ContactPath)) && File.Exists(Server.MapPath(pagepath)))
                     {
