@@ -86,7 +86,11 @@ public class Browser
     public Answer Callback(string target, string argument, params (string Name, string Value)[] values)
     {
         foreach ((string name, string value) in values)
-            if (!Regex.IsMatch(Page, $"<input type=\"(?!(?:text|hidden|password|radio|checkbox)\")[^\"]*\" name=\"{Regex.Escape(name)}\"")) Form[name] = value;
+        {
+            Match input = Regex.Match(Page, $"<input\\b[^>]* name=\"{Regex.Escape(name)}\"[^>]*>");
+            Match type = Regex.Match(input.Value, "type=\"([^\"]*)\"");
+            if (!input.Success || Collected(type.Success ? type.Groups[1].Value : "text")) Form[name] = value;
+        }
         string answer = Post(path, new(Form) { ["__CALLBACKID"] = target, ["__CALLBACKPARAM"] = argument });
         Assert.True(answer.StartsWith("0|"), answer);
         JsonElement json = JsonDocument.Parse(answer[2..]).RootElement;
@@ -112,12 +116,14 @@ public class Browser
             }
             else if (tag.Groups[1].Value == "textarea")
                 fields[name] = WebUtility.HtmlDecode(rest[..rest.IndexOf("</textarea>")]);
-            // WebForm_InitCallback's rule: text, hidden and password inputs, checked checkboxes and radios; no other type.
-            else if (a.GetValueOrDefault("type", "text") is "text" or "hidden" or "password" || (a.GetValueOrDefault("type") is "radio" or "checkbox" && a.ContainsKey("checked")))
+            else if (Collected(a.GetValueOrDefault("type", "text")) && (a.GetValueOrDefault("type") is not ("radio" or "checkbox") || a.ContainsKey("checked")))
                 fields[name] = a.GetValueOrDefault("value", "");
         }
         return fields;
     }
+
+    // The input types WebForm_InitCallback sends (checkboxes and radios when checked); it skips every other type.
+    static bool Collected(string type) => type is "text" or "hidden" or "password" or "radio" or "checkbox";
 }
 
 // KRA record files as the entry pages leave them (DESIGN.md, "Record files").
