@@ -22,11 +22,11 @@ public class GenericMethod
     }
 
     // The branch lookup query ("filter $columns $where $key$order") over the branches of the user's hierarchy,
-    // its quotes escaped for a script string.
+    // its quotes escaped for a script string, allowed for the lookup.
     public string GetALLBranch(string branchHierarchy)
     {
         string filter = "tbl_master_branch where branch_id in (" + branchHierarchy + ") and branch_description Like '%RequestLetter%'";
         string columns = "distinct top 10 ltrim(rtrim(branch_description)) as BranchName,branch_id";
-        return (filter + " $" + columns + " $ $$").Replace("'", "\\'");
+        return GenericAjaxList.Allow((filter + " $" + columns + " $ $$").Replace("'", "\\'"));
     }
 }

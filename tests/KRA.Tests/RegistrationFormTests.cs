@@ -226,11 +226,11 @@ public class RegistrationFormTests
         Assert.Equal("Matched", same.Callback("CbpCompare", "BindComparePartner~").Cp["cpPartnerRecordCompare"]);
     }
 
-    static string Lookup(Browser browser, string box, string typed)
+    static string Lookup(Browser browser, string box, string typed, Func<string, string>? edit = null)
     {
         string onkeyup = WebUtility.HtmlDecode(Regex.Match(browser.Page, "id=\"" + box + "\"[^>]*?onkeyup=\"([^\"]*)\"").Groups[1].Value);
         string query = Regex.Match(onkeyup, "CallAjax\\(this,'GenericAjaxList',event,'(.*)'\\)").Groups[1].Value.Replace("\\'", "'");
-        return browser.Post("/KRA/GenericAjaxList.axd", new() { ["q"] = query, ["t"] = typed });
+        return browser.Post("/KRA/GenericAjaxList.axd", new() { ["q"] = edit == null ? query : edit(query), ["t"] = typed });
     }
 
     [Fact]
@@ -242,6 +242,7 @@ public class RegistrationFormTests
         Assert.Equal("[]", Lookup(browser, "TxtBranch", "Mumbai"));
         Assert.Equal("[[\"Nepal\",\"2\",\"Nepal\"]]", Lookup(browser, "TxtOthr", "ep"));
         Assert.Equal("[]", Lookup(browser, "TxtOthr", "Ind"));
+        Assert.Equal("", Lookup(browser, "TxtOthr", "Ind", query => query.Replace("cou_id <> 1 and ", "")));
         Assert.StartsWith("[[\"Sunil  Roy\",\"Main~Executive~SBA0000001\"", Lookup(browser, "TxtIPVby", "sun"));
     }
 

@@ -642,7 +642,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
 
         string SqlReplace = filter + " $" + columns + " $" + whereClause + " $" + keyFieldName + "$" + orderBy;
         SqlReplace = SqlReplace.Replace("'", "\\'");
-        TxtOthr.Attributes.Add("onkeyup", "CallAjax(this,'GenericAjaxList',event,'" + SqlReplace + "')");
+        TxtOthr.Attributes.Add("onkeyup", "CallAjax(this,'GenericAjaxList',event,'" + GenericAjaxList.Allow(SqlReplace) + "')");
     }
 
     private void BindAddressPrf()
@@ -697,7 +697,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         string SqlReplace = filter + " $" + columns + " $" + whereClause + " $" + keyFieldName + "$" + orderBy;
         SqlReplace = SqlReplace.Replace("'", "\\'");
 
-        TxtIPV.Attributes.Add("onkeyup", "CallAjax(this,'GenericAjaxList',event,'" + SqlReplace + "')");
+        TxtIPV.Attributes.Add("onkeyup", "CallAjax(this,'GenericAjaxList',event,'" + GenericAjaxList.Allow(SqlReplace) + "')");
 
 
 

@@ -72,7 +72,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         string whereConditionSeg = whereConditionAjax + " $" + fieldAjax + " $" + branchID + " $" + btnID + "$" + segID;
 
         whereConditionSeg = whereConditionSeg.Replace("'", @"\'");
-        TxtCHIPVbyE.Attributes.Add("onkeyup", "CallAjax(this,'GenericAjaxList',event,'" + whereConditionSeg + "')");
+        TxtCHIPVbyE.Attributes.Add("onkeyup", "CallAjax(this,'GenericAjaxList',event,'" + GenericAjaxList.Allow(whereConditionSeg) + "')");
 
         DataTable dtist = oDBEngine.GetDataTable("tbl_master_contactType", "cnttpy_contactType,cnt_prefix", "cnt_prefix ='EM' or cnt_prefix ='SB' or cnt_prefix ='BO' or cnt_prefix ='RA'");
 
