@@ -109,15 +109,17 @@ public class VerificationTests
         Assert.True(File.Exists(Path.Combine(Records.Doc, "V4AF/doc1.pdf")));
     }
 
-    [Fact]
-    public void DoesNotVerifyARecordWhoseDocumentsAreNotVerified()
+    [Theory]
+    [InlineData("V4N", "0")]
+    [InlineData("V4P", "1")]
+    public void DoesNotVerifyARecordWhoseDocumentsAreNotVerifiedOrThatHasNoPartners(string appliNo, string partnerDocumentsVerified)
     {
-        Records.Kra("V4N", "P", ("ClientType", "N"), ("IsDocVerifiedContactPerson", "0"));
-        Browser.Open("V4N", "P", "N");
+        Records.Kra(appliNo, "P", ("ClientType", "N"), ("IsDocVerifiedContactPerson", partnerDocumentsVerified));
+        Browser.Open(appliNo, "P", "N");
         var (browser, _) = List("SingleVerification");
-        browser.Callback("GvVerified", "SingleFormVerify~V4N~COM0001~N");
-        Assert.True(File.Exists(Path.Combine(Records.Doc, "KRA_V4N_COM0001_P_Verifying")));
-        Assert.False(File.Exists(Log("KRADoc/KRA_V4N_COM0001_P_Verifying")));
+        browser.Callback("GvVerified", $"SingleFormVerify~{appliNo}~COM0001~N");
+        Assert.True(File.Exists(Path.Combine(Records.Doc, $"KRA_{appliNo}_COM0001_P_Verifying")));
+        Assert.False(File.Exists(Log($"KRADoc/KRA_{appliNo}_COM0001_P_Verifying")));
     }
 
     [Fact]

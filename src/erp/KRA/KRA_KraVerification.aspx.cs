@@ -544,6 +544,10 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
                             {
                                 DocSaveDB_Backup_Process(aplictn_CompID, EntryProfileType, StrFormNo);
                             }
+                            else
+                            {
+                                return;
+                            }
                             dsPartnerVerifyResultRows.Dispose();
 
                             File.Move(Server.MapPath(xmlPath + @"/" + match_PartnerFile), Server.MapPath(@"../KRA/KRALog/KRADoc/" + match_PartnerFile));
@@ -553,6 +557,10 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
                                 match_PartnerFile = match_PartnerFile.Replace("_C_", "_M_");
                                 File.Move(Server.MapPath(xmlPath + @"/" + match_PartnerFile), Server.MapPath(@"../KRA/KRALog/KRADoc/" + match_PartnerFile));
                             }
+                        }
+                        else
+                        {
+                            return;
                         }
 
                     }
