@@ -146,9 +146,12 @@ public class RegistrationFormTests
         Assert.Equal("Vikram Shah", browser.Form["GvCHRecord$EditForm$TxtCHNameE"]);
         Assert.Equal("F", edit.Cp["cpStateOthrShow"]);
         browser.Callback("GvCHRecord", "Update~2~99~1~5~SB", ("GvCHRecord$EditForm$TxtCHNameE", "Vikram S Shah"));
-        Assert.Equal("Vikram S Shah", browser.Callback("GvCHRecord", "Update~2~99~1~5~SB", ("GvCHRecord$EditForm$TxtStateCHOthrE", "Goa")).Cp["cpUpdated"] is "U"
+        XElement(partners, 1, ("IPVDoneBy", "EMA0000001"), ("IPVDoneByText", "Amit Sen"));
+        Assert.Equal("Vikram S Shah", browser.Callback("GvCHRecord", "Update~2~99~1~5~SB", ("GvCHRecord$EditForm$TxtStateCHOthrE", "Goa"),
+            ("GvCHRecord$EditForm$TxtCHIPVbyE", "Sunil Roy"), ("GvCHRecord$EditForm$TxtCHIPVbyE_hidden", "Partner~Executive~SBA0000001")).Cp["cpUpdated"] is "U"
             ? (string?)Records.Read(partners, "KRARecord")[1].Element("Name") : null);
-        XElement(partners, 1, ("State", "99"), ("StateOther", "Goa"), ("CityText", "Mumbai"), ("PepText", "Related to Politically Exposed Person"), ("IPVContactType", "SB"));
+        XElement(partners, 1, ("State", "99"), ("StateOther", "Goa"), ("CityText", "Mumbai"), ("PepText", "Related to Politically Exposed Person"), ("IPVContactType", "SB"),
+            ("IPVDoneBy", "SBA0000001"));
         XElement(partners, 0, ("Name", "Asha Rao"));
 
         Assert.Equal("D", browser.Callback("GvCHRecord", "#D|0").Cp["cpAfterRowDeleted"]);

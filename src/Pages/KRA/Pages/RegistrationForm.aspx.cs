@@ -213,6 +213,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             ASPxTextBox TxtCHUINE = (ASPxTextBox)GvCHRecord.FindEditFormTemplateControl("TxtCHUINE");
             ASPxTextBox TxtStateCHOthrE = (ASPxTextBox)GvCHRecord.FindEditFormTemplateControl("TxtStateCHOthrE");
             System.Web.UI.WebControls.TextBox TxtCHIPVbyE = (System.Web.UI.WebControls.TextBox)GvCHRecord.FindEditFormTemplateControl("TxtCHIPVbyE");
+            System.Web.UI.WebControls.HiddenField TxtCHIPVbyE_hidden = (System.Web.UI.WebControls.HiddenField)GvCHRecord.FindEditFormTemplateControl("TxtCHIPVbyE_hidden");
             ASPxTextBox TxtRelWthBrokrE = (ASPxTextBox)GvCHRecord.FindEditFormTemplateControl("TxtRelWthBrokrE");
             ASPxDateEdit CHIpvDtE = (ASPxDateEdit)GvCHRecord.FindEditFormTemplateControl("CHIpvDtE");
             ASPxComboBox ComboCHCityE = (ASPxComboBox)GvCHRecord.FindEditFormTemplateControl("ComboCHCityE");
@@ -281,7 +282,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                                      TxtCHEmlIDE.Text,
                                      ComboRelWthapliE.Value.ToString(),
                                      ComboPEPE.Value.ToString(),
-                                     TxtCHIPVbyE.Text,
+                                     TxtCHIPVbyE_hidden.Value.Split('~')[2],
                                      System.Convert.ToDateTime(CHIpvDtE.Date.ToString()).ToString("MM-dd-yyyy"),
                                      TxtRelWthBrokrE.Text,
                                      strEntryType,
