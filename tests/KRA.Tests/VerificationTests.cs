@@ -107,6 +107,8 @@ public class VerificationTests
         browser.Callback("CbpOthrDtls", "BindForEditOthrDtls");
         Assert.Equal(new[] { "1", "2", "3" }, Records.Read("KRADocRecords_V4B_COM0001_F", "KRADocRecord").Select(d => (string)d.Element("doc_documentTypeId")!));
         Assert.True(File.Exists(Path.Combine(Records.Doc, "V4AF/doc1.pdf")));
+        Assert.Equal("T", Browser.Open("V4B", "F").Callback("CbpOthrDtls", "BindForEditOthrDtls").Cp["cpBindForEditOthrDtls"]);
+        Assert.Equal(3, Records.Read("KRADocRecords_V4B_COM0001_F", "KRADocRecord").Length);
     }
 
     [Theory]

@@ -102,6 +102,10 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
+                        if (File.Exists(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[1].ToString())))
+                        {
+                            continue;
+                        }
                         string[] strColName1 = { "doc_contactId", "doc_documentTypeId", "doc_documentName", "doc_source", "doc_buildingId", "doc_Floor", "doc_RoomNo", "doc_CellNo", "doc_FileNo", "CreateDate", "CreateUser", "doc_receivedate", "doc_Note1", "doc_Note2", "ApplicableFor" };
                         string[] strColType1 = { "S", "S", "S", "S", "S", "S", "S", "S", "S", "S", "S", "S", "S", "S", "S" };
                         string[] strColVal1 = { dt.Rows[i][0].ToString(), dt.Rows[i][1].ToString(), dt.Rows[i][2].ToString(), dt.Rows[i][3].ToString(), dt.Rows[i][4].ToString(), dt.Rows[i][5].ToString(), dt.Rows[i][6].ToString(), dt.Rows[i][7].ToString(), dt.Rows[i][8].ToString(), dt.Rows[i][9].ToString(), dt.Rows[i][10].ToString(), dt.Rows[i][11].ToString(), dt.Rows[i][12].ToString(), dt.Rows[i][13].ToString(), dt.Rows[i][14].ToString() };
