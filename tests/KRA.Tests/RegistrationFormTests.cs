@@ -178,6 +178,8 @@ public class RegistrationFormTests
         string appliNo = "R6" + alert;
         Records.Kra(appliNo, "P", ("ClientType", "N"));
         Records.Partners(appliNo, "P", "Asha Rao");
+        string partners = Path.Combine(Records.Doc, $"KRAPartnerRecords_{appliNo}_COM0001_P_Saved");
+        if (emptied == "State") File.WriteAllText(partners, File.ReadAllText(partners).Replace("West Bengal", "Bengal"));
         Browser browser = Browser.Open(appliNo, "P", "N");
         browser.Callback("GvCHRecord", "BindForEditPartnerRecord");
         browser.Callback("GvCHRecord", "#E|0");

@@ -118,11 +118,11 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         string selectedrel = dsPartner.Tables[0].Rows[CRowid]["IPVContactTypeText"].ToString();
         ComboCHIPVConTypeE.Text = selectedrel;
 
-        if (ComboCHStateE.Value.ToString() == "99")
+        if (Convert.ToString(ComboCHStateE.Value) == "99")
         {
             this.GvCHRecord.JSProperties["cpStateOthrShow"] = 'T';
         }
-        else if (ComboCHStateE.Value.ToString() != "99")
+        else if (Convert.ToString(ComboCHStateE.Value) != "99")
         {
             this.GvCHRecord.JSProperties["cpStateOthrShow"] = 'F';
         }
