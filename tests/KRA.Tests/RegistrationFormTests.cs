@@ -75,6 +75,15 @@ public class RegistrationFormTests
         Assert.Equal("T", browser.Callback("CbpAdrs", "SaveAdrs", ("TxtAddress1", "7 Camac Street"), ("ComboCity", "2")).Cp["cpSaveAdrs"]);
         Assert.Equal(("7 Camac Street", "2", "7 Camac Street"), (Records.Field(Verifying("R4A", "F"), "Adrs1"),
             Records.Field(Verifying("R4A", "F"), "City"), Records.Field(Verifying("R4A", "F"), "PAdrs1")));
+
+        // The jurisdiction address is the permanent one, which has neither a proof nor a district.
+        Records.Kra("R4C", "F", ("KYCMain_JDAddressFlag", "2"), ("AdrsSame", "N"), ("PAdrs1", "9 Mall Road"), ("PPin", "110001"), ("PCountry", "1"), ("PState", "1"), ("PCity", "1"));
+        browser = Browser.Open("R4C", "F");
+        browser.Callback("CbpIdntty", "BindForEditIdntty");
+        browser.Callback("CbpAdrs", "BindForEditAdrs");
+        Assert.Equal("T", browser.Callback("CbpAdrs", "SaveAdrs").Cp["cpSaveAdrs"]);
+        Assert.Equal(("9 Mall Road", "", ""), (Records.Field(Verifying("R4C", "F"), "KYCMain_JDAddress1"), Records.Field(Verifying("R4C", "F"), "KYCMain_JDAddressProof"),
+            Records.Field(Verifying("R4C", "F"), "KYCMain_JDDistrict")));
     }
 
     [Fact]

@@ -206,14 +206,14 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 text48 = date.ToString("MM-dd-yyyy");
             }
             if (text34 == "2") {
-                text47 = this.ComboRegAdrs.Value.ToString();
+                text47 = Convert.ToString(this.ComboRegAdrs.Value);
                 text35 = this.cmbPaddressType.Value.ToString();
                 text36 = this.TxtAddress1P.Text.Trim();
                 text38 = this.TxtAddress2P.Text.Trim();
                 text39 = this.TxtAddress3P.Text.Trim();
                 text46 = this.ComboCityP.Value.ToString();
                 text44 = this.ComboCountryP.Value.ToString();
-                text45 = this.txtPAdddist.Value.ToString();
+                text45 = Convert.ToString(this.txtPAdddist.Value);
                 text42 = this.TxtPinP.Text.Trim();
                 text43 = this.ComboStateP.Value.ToString();
                 DateTime date = this.ValidDtP.Date;
