@@ -30,6 +30,7 @@ public class VerificationTests
         Assert.Contains("<script>Page_Load();</script>", page);
         Assert.DoesNotContain("SignOff();</script>", page);
         Assert.Contains("<script>SignOff();</script>", new Browser().Get(Page));
+        Assert.Contains("<script>SignOff();</script>", new Browser().Get("/KRA/RegistrationForm.aspx?flid=Single_V1A_COM0001_F&clt=I&frm=FV1A"));
     }
 
     [Fact]

@@ -64,6 +64,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         if (System.Web.HttpContext.Current.Session["userid"] == null)
         {
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "SighOff", "<script>SignOff();</script>");
+            return;
         }
         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "heightL", "<script> Height('350','350');</script>");
 
