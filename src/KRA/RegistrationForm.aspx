@@ -116,7 +116,7 @@
                 var item = document.createElement('div');
                 item.textContent = row[0];
                 item.onclick = function () {
-                    var hidden = document.getElementById(box.id + '_hidden') || document.getElementById(box.id + '_Hidden');
+                    var hidden = document.getElementsByName(box.name + '_hidden')[0] || document.getElementsByName(box.name + '_Hidden')[0];
                     box.value = row[0];
                     if (hidden) hidden.value = row[1];
                     list.innerHTML = '';
@@ -352,7 +352,7 @@
                                 Relationship <dxe:ASPxComboBox ID="ComboRelWthapliE" runat="server" />
                                 PEP <dxe:ASPxComboBox ID="ComboPEP" runat="server" ClientInstanceName="ComboPEP" />
                                 IPV by <dxe:ASPxComboBox ID="ComboCHIPVConTypeE" runat="server" ClientInstanceName="ComboCHIPVConTypeE" />
-                                <asp:TextBox ID="TxtCHIPVbyE" runat="server" ClientIDMode="AutoID" autocomplete="off" Text='<%# Eval("IPVDoneByText") %>' /><asp:HiddenField ID="TxtCHIPVbyE_hidden" runat="server" ClientIDMode="AutoID" Value='<%# Eval("IPVDoneBy", "Partner~~{0}") %>' />
+                                <asp:TextBox ID="TxtCHIPVbyE" runat="server" autocomplete="off" Text='<%# Eval("IPVDoneByText") %>' /><asp:HiddenField ID="TxtCHIPVbyE_hidden" runat="server" Value='<%# Eval("IPVDoneBy", "Partner~~{0}") %>' />
                                 on <dxe:ASPxDateEdit ID="CHIpvDtE" runat="server" />
                                 relation with broker <dxe:ASPxTextBox ID="TxtRelWthBrokrE" runat="server" Text='<%# Eval("RelationWithBroker") %>' /><br />
                                 <input type="button" value="Update" onclick="UpdatePartner()" />
