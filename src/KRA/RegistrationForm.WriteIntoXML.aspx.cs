@@ -3,258 +3,244 @@ using System.IO;
 
 public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
     private void WriteIntoXML() {
-        string text = "";
-        string text2 = "";
-        string text3 = "";
-        int num = 0;
-        int num2 = 0;
-        int num3 = 0;
-        string text4 = "";
-        string text5 = "";
-        string text6 = "";
-        string text7 = "";
-        string text8 = "";
-        string text9 = "";
-        string text10 = "";
-        string text11 = "";
-        string text12 = "";
-        string text13 = "";
-        string text14 = "";
-        string text15 = "";
-        string text16 = "";
-        string text17 = "";
-        string text18 = "";
-        string text19 = "";
-        string text20 = "";
-        string text21 = "";
-        string text22 = "";
-        string text23 = "";
-        string text24 = "";
-        string text25 = "";
-        string text26 = this.oDBEngine.GetDate().ToString("MM-dd-yyyy");
-        string text27 = string.Empty;
-        string text28 = "";
-        string text29 = "";
-        string text30 = "";
-        string text31 = "";
+        string gender = "";
+        string maritalStatus = "";
+        string nationality = "";
+        int accountHolderTypeFlag = 0;
+        int accountHolderType = 0;
+        int accountType = 0;
+        string countryOfIncorporation = "";
+        string countryOfResidenceAsPerTaxLaws = "";
+        string identificationType = "";
+        string panExempt = "";
+        string addressProof = "";
+        string permanentAddress1 = "";
+        string permanentAddress2 = "";
+        string permanentAddress3 = "";
+        string permanentPin = "";
+        string permanentCountry = "";
+        string permanentState = "";
+        string placeOfBirth = "";
+        string permanentDistrict = "";
+        string permanentCity = "";
+        string permanentAddressProof = "";
+        string permanentOtherAddressProof = "";
+        string ipvDoneBy = "";
+        string addressSame = "";
+        string residentialStatus = "";
+        string taxResidentFlag = "";
+        string taxJurisdictionOfResidence = "";
+        string residentTaxIdentificationNumber = "";
+        string permanentAddressProofValidDate = this.oDBEngine.GetDate().ToString("MM-dd-yyyy");
+        string countryOfBirth = string.Empty;
+        string addressType = "";
+        string permanentAddressType = "";
+        string ipvDone = "";
+        string pep = "";
         string entryType = this.EntryType;
-        string text32 = string.Empty;
-        string text33 = string.Empty;
-        string text34 = "";
-        string text35 = "";
-        string text36 = "";
-        string text37 = "";
-        string text38 = "";
-        string text39 = "";
-        string text42 = "";
-        string text43 = "";
-        string text44 = "";
-        string text45 = "";
-        string text46 = "";
-        string text47 = "";
-        string text48 = "";
-        string text54 = "";
+        string isDocVerified = string.Empty;
+        string isDocVerifiedContactPerson = string.Empty;
+        string jurisdictionAddressFlag = "";
+        string jurisdictionAddressType = "";
+        string jurisdictionAddress1 = "";
+        string localDistrict = "";
+        string jurisdictionAddress2 = "";
+        string jurisdictionAddress3 = "";
+        string jurisdictionPin = "";
+        string jurisdictionState = "";
+        string jurisdictionCountry = "";
+        string jurisdictionDistrict = "";
+        string jurisdictionCity = "";
+        string jurisdictionAddressProof = "";
+        string jurisdictionAddressProofValidDate = "";
+        string tinIssuingCountry = "";
         if (this.rdPEP.Value != null) {
-            text31 = this.rdPEP.Value.ToString();
+            pep = this.rdPEP.Value.ToString();
         }
         if (this.EntryType == "EDIT") {
             this.CmnUpdt = "Y";
             this.Identitys = "Y";
             this.Addresses = "Y";
             this.OtherDetails = "Y";
-            System.Data.DataSet dataSet = new System.Data.DataSet();
-            dataSet = this.oGenericXML.ReadXml(this.KraXMLPath);
-            if (dataSet.Tables[0].Columns.Contains("IsDocVerified")) {
-                text32 = dataSet.Tables[0].Rows[0]["IsDocVerified"].ToString();
-                text33 = dataSet.Tables[0].Rows[0]["IsDocVerifiedContactPerson"].ToString();
-                this.CreateUser = dataSet.Tables[0].Rows[0]["CreatedBy"].ToString();
-                this.CreateDateTime = dataSet.Tables[0].Rows[0]["CreateDateTime"].ToString();
+            System.Data.DataSet dsKRAXML = this.oGenericXML.ReadXml(this.KraXMLPath);
+            if (dsKRAXML.Tables[0].Columns.Contains("IsDocVerified")) {
+                isDocVerified = dsKRAXML.Tables[0].Rows[0]["IsDocVerified"].ToString();
+                isDocVerifiedContactPerson = dsKRAXML.Tables[0].Rows[0]["IsDocVerifiedContactPerson"].ToString();
+                this.CreateUser = dsKRAXML.Tables[0].Rows[0]["CreatedBy"].ToString();
+                this.CreateDateTime = dsKRAXML.Tables[0].Rows[0]["CreateDateTime"].ToString();
             }
         }
         if (this.EntryType == "AddEdit") {
             entryType = "ADD";
-            System.Data.DataSet dataSet2 = new System.Data.DataSet();
-            dataSet2 = this.oGenericXML.ReadXml(this.KraXMLPath);
+            System.Data.DataSet dsKRAXML = this.oGenericXML.ReadXml(this.KraXMLPath);
             this.CmnUpdt = "Y";
             if (this.Identitys != "Y") {
-                this.Identitys = dataSet2.Tables[0].Rows[0]["Identitys"].ToString();
+                this.Identitys = dsKRAXML.Tables[0].Rows[0]["Identitys"].ToString();
             }
             if (this.Addresses != "Y") {
-                this.Addresses = dataSet2.Tables[0].Rows[0]["Addresses"].ToString();
+                this.Addresses = dsKRAXML.Tables[0].Rows[0]["Addresses"].ToString();
             }
             if (this.OtherDetails != "Y") {
-                this.OtherDetails = dataSet2.Tables[0].Rows[0]["OtherDetails"].ToString();
+                this.OtherDetails = dsKRAXML.Tables[0].Rows[0]["OtherDetails"].ToString();
             }
         }
         if (this.Identitys == "Y") {
             if (this.rdMale.Checked) {
-                text = "M";
+                gender = "M";
             } else if (this.rdFemale.Checked) {
-                text = "F";
+                gender = "F";
             }
             if (this.rdSingl.Checked) {
-                text2 = "S";
+                maritalStatus = "S";
             } else if (this.rdMrd.Checked) {
-                text2 = "M";
+                maritalStatus = "M";
             }
             if (this.rdIndian.Checked) {
-                text3 = "01";
+                nationality = "01";
             } else if (this.rdOthr.Checked) {
-                text3 = this.TxtOthr.Text.ToString().Trim();
+                nationality = this.TxtOthr.Text.Trim();
             }
             if (this.cmbAccHolderTypeFlag.Value != null && Convert.ToInt32(this.cmbAccHolderTypeFlag.Value) > 0) {
-                num = Convert.ToInt32(this.cmbAccHolderTypeFlag.Value);
+                accountHolderTypeFlag = Convert.ToInt32(this.cmbAccHolderTypeFlag.Value);
             }
             if (this.cmbAccHolderType.Value != null && Convert.ToInt32(this.cmbAccHolderType.Value) > 0) {
-                num2 = Convert.ToInt32(this.cmbAccHolderType.Value);
+                accountHolderType = Convert.ToInt32(this.cmbAccHolderType.Value);
             }
             if (this.AccType.Value != null && Convert.ToInt32(this.AccType.Value) > 0) {
-                num3 = Convert.ToInt32(this.AccType.Value);
+                accountType = Convert.ToInt32(this.AccType.Value);
             }
             if (this.cmbCountryOfIncorporation.Value != null) {
-                text4 = Convert.ToString(this.cmbCountryOfIncorporation.Value);
+                countryOfIncorporation = Convert.ToString(this.cmbCountryOfIncorporation.Value);
             }
             if (this.cmbCountryresidenceTaxLaws.Value != null) {
-                text5 = Convert.ToString(this.cmbCountryresidenceTaxLaws.Value);
+                countryOfResidenceAsPerTaxLaws = Convert.ToString(this.cmbCountryresidenceTaxLaws.Value);
             }
             if (this.cmdIdentificationType.Value != null) {
-                text6 = Convert.ToString(this.cmdIdentificationType.Value);
+                identificationType = Convert.ToString(this.cmdIdentificationType.Value);
             }
             if (this.cmbResidentialStatus.Value != null) {
-                text22 = Convert.ToString(this.cmbResidentialStatus.Value);
-                if (text22 == "1") {
-                    text23 = "2";
+                residentialStatus = Convert.ToString(this.cmbResidentialStatus.Value);
+                if (residentialStatus == "1") {
+                    taxResidentFlag = "2";
                 } else {
-                    text23 = "1";
+                    taxResidentFlag = "1";
                 }
             }
             if (this.cmbJurisdictionofresidence.Value != null) {
-                text24 = this.cmbJurisdictionofresidence.Value.ToString();
+                taxJurisdictionOfResidence = this.cmbJurisdictionofresidence.Value.ToString();
             }
-            text25 = Convert.ToString(this.txtResidentTIN.Value);
-            text15 = Convert.ToString(this.txtPlaceogBirth.Value);
+            residentTaxIdentificationNumber = Convert.ToString(this.txtResidentTIN.Value);
+            placeOfBirth = Convert.ToString(this.txtPlaceogBirth.Value);
             if (this.cmbCountryofBirth.Value != null) {
-                text27 = this.cmbCountryofBirth.Value.ToString();
+                countryOfBirth = this.cmbCountryofBirth.Value.ToString();
             }
             if (this.rdPanxmptY.Checked) {
-                text7 = "Y";
+                panExempt = "Y";
             } else if (this.rdPanxmptN.Checked) {
-                text7 = "N";
+                panExempt = "N";
             }
         }
         if (this.cmbAddressType.Value != null) {
-            text28 = Convert.ToString(this.cmbAddressType.Value);
+            addressType = Convert.ToString(this.cmbAddressType.Value);
         }
         if (this.Addresses == "Y") {
             if (this.ComboCrpndsAdrs.Value != null) {
-                text8 = this.ComboCrpndsAdrs.Value.ToString();
+                addressProof = this.ComboCrpndsAdrs.Value.ToString();
             }
             if (this.txtLocDist.Value != null) {
-                text37 = this.txtLocDist.Value.ToString();
+                localDistrict = this.txtLocDist.Value.ToString();
             }
             if (this.CbSame.Checked) {
-                text29 = Convert.ToString(this.cmbAddressType.Value);
-                text9 = this.TxtAddress1.Text.Trim();
-                text10 = this.TxtAddress2.Text.Trim();
-                text11 = this.TxtAddress3.Text.Trim();
-                text12 = this.TxtPin.Text.Trim();
-                text13 = this.ComboCountry.Value.ToString();
-                text14 = this.ComboState.Value.ToString();
-                text17 = this.ComboCity.Value.ToString();
-                text18 = text8;
-                text19 = this.TxtOthrAdrsPrf.Text.Trim();
-                text16 = Convert.ToString(this.txtLocDist.Value);
-                DateTime date = this.ValidDt.Date;
-                DateTime value = Convert.ToDateTime(date.ToString());
-                text26 = value.ToString("MM-dd-yyyy");
-                text21 = "Y";
+                permanentAddressType = Convert.ToString(this.cmbAddressType.Value);
+                permanentAddress1 = this.TxtAddress1.Text.Trim();
+                permanentAddress2 = this.TxtAddress2.Text.Trim();
+                permanentAddress3 = this.TxtAddress3.Text.Trim();
+                permanentPin = this.TxtPin.Text.Trim();
+                permanentCountry = this.ComboCountry.Value.ToString();
+                permanentState = this.ComboState.Value.ToString();
+                permanentCity = this.ComboCity.Value.ToString();
+                permanentAddressProof = addressProof;
+                permanentOtherAddressProof = this.TxtOthrAdrsPrf.Text.Trim();
+                permanentDistrict = Convert.ToString(this.txtLocDist.Value);
+                permanentAddressProofValidDate = Convert.ToDateTime(this.ValidDt.Date.ToString()).ToString("MM-dd-yyyy");
+                addressSame = "Y";
             } else {
-                text21 = "N";
-                text29 = this.cmbPaddressType.Value.ToString();
-                text9 = this.TxtAddress1P.Text.Trim();
-                text10 = this.TxtAddress2P.Text.Trim();
-                text11 = this.TxtAddress3P.Text.Trim();
-                text12 = this.TxtPinP.Text.Trim();
-                text13 = this.ComboCountryP.Value.ToString();
-                text14 = this.ComboStateP.Value.ToString();
-                text17 = this.ComboCityP.Value.ToString();
+                addressSame = "N";
+                permanentAddressType = this.cmbPaddressType.Value.ToString();
+                permanentAddress1 = this.TxtAddress1P.Text.Trim();
+                permanentAddress2 = this.TxtAddress2P.Text.Trim();
+                permanentAddress3 = this.TxtAddress3P.Text.Trim();
+                permanentPin = this.TxtPinP.Text.Trim();
+                permanentCountry = this.ComboCountryP.Value.ToString();
+                permanentState = this.ComboStateP.Value.ToString();
+                permanentCity = this.ComboCityP.Value.ToString();
                 if (this.ComboRegAdrs.Value != null) {
-                    text18 = this.ComboRegAdrs.Value.ToString();
+                    permanentAddressProof = this.ComboRegAdrs.Value.ToString();
                 }
-                text19 = this.TxtOthrAdrsPrfP.Text.Trim();
-                DateTime date = this.ValidDtP.Date;
-                date = Convert.ToDateTime(date.ToString());
-                text26 = date.ToString("MM-dd-yyyy");
+                permanentOtherAddressProof = this.TxtOthrAdrsPrfP.Text.Trim();
+                permanentAddressProofValidDate = Convert.ToDateTime(this.ValidDtP.Date.ToString()).ToString("MM-dd-yyyy");
                 if (this.txtPAdddist.Value != null) {
-                    text16 = this.txtPAdddist.Value.ToString();
+                    permanentDistrict = this.txtPAdddist.Value.ToString();
                 }
             }
-            text34 = this.cmbJDAddressType.Value.ToString();
-            if (text34 == "3") {
-                text47 = this.cmbJDCrpndsAdrs.Value.ToString();
-                text35 = this.cmbJDAddType.Value.ToString();
-                text36 = this.txtJDAddress1.Value.ToString();
-                text38 = this.txtJDAddress2.Value.ToString();
-                text39 = this.txtJDAddress3.Value.ToString();
-                text46 = this.cmbJDCity.Value.ToString();
-                text44 = this.cmbJDCountry.Value.ToString();
-                text45 = this.txtJDDistrict.Value.ToString();
-                text42 = this.txtJDPin.Value.ToString();
-                text43 = this.cmbJDState.Value.ToString();
-                DateTime date = this.dateJDValidDt.Date;
-                date = Convert.ToDateTime(date.ToString());
-                text48 = date.ToString("MM-dd-yyyy");
+            jurisdictionAddressFlag = this.cmbJDAddressType.Value.ToString();
+            if (jurisdictionAddressFlag == "3") {
+                jurisdictionAddressProof = this.cmbJDCrpndsAdrs.Value.ToString();
+                jurisdictionAddressType = this.cmbJDAddType.Value.ToString();
+                jurisdictionAddress1 = this.txtJDAddress1.Value.ToString();
+                jurisdictionAddress2 = this.txtJDAddress2.Value.ToString();
+                jurisdictionAddress3 = this.txtJDAddress3.Value.ToString();
+                jurisdictionCity = this.cmbJDCity.Value.ToString();
+                jurisdictionCountry = this.cmbJDCountry.Value.ToString();
+                jurisdictionDistrict = this.txtJDDistrict.Value.ToString();
+                jurisdictionPin = this.txtJDPin.Value.ToString();
+                jurisdictionState = this.cmbJDState.Value.ToString();
+                jurisdictionAddressProofValidDate = Convert.ToDateTime(this.dateJDValidDt.Date.ToString()).ToString("MM-dd-yyyy");
             }
-            if (text34 == "2") {
-                text47 = Convert.ToString(this.ComboRegAdrs.Value);
-                text35 = this.cmbPaddressType.Value.ToString();
-                text36 = this.TxtAddress1P.Text.Trim();
-                text38 = this.TxtAddress2P.Text.Trim();
-                text39 = this.TxtAddress3P.Text.Trim();
-                text46 = this.ComboCityP.Value.ToString();
-                text44 = this.ComboCountryP.Value.ToString();
-                text45 = Convert.ToString(this.txtPAdddist.Value);
-                text42 = this.TxtPinP.Text.Trim();
-                text43 = this.ComboStateP.Value.ToString();
-                DateTime date = this.ValidDtP.Date;
-                date = Convert.ToDateTime(date.ToString());
-                text48 = date.ToString("MM-dd-yyyy");
+            if (jurisdictionAddressFlag == "2") {
+                jurisdictionAddressProof = Convert.ToString(this.ComboRegAdrs.Value);
+                jurisdictionAddressType = this.cmbPaddressType.Value.ToString();
+                jurisdictionAddress1 = this.TxtAddress1P.Text.Trim();
+                jurisdictionAddress2 = this.TxtAddress2P.Text.Trim();
+                jurisdictionAddress3 = this.TxtAddress3P.Text.Trim();
+                jurisdictionCity = this.ComboCityP.Value.ToString();
+                jurisdictionCountry = this.ComboCountryP.Value.ToString();
+                jurisdictionDistrict = Convert.ToString(this.txtPAdddist.Value);
+                jurisdictionPin = this.TxtPinP.Text.Trim();
+                jurisdictionState = this.ComboStateP.Value.ToString();
+                jurisdictionAddressProofValidDate = Convert.ToDateTime(this.ValidDtP.Date.ToString()).ToString("MM-dd-yyyy");
             }
-            if (text34 == "1") {
-                text47 = text8;
-                text35 = Convert.ToString(this.cmbAddressType.Value);
-                text36 = this.TxtAddress1.Text.Trim();
-                text38 = this.TxtAddress2.Text.Trim();
-                text39 = this.TxtAddress3.Text.Trim();
-                text46 = this.ComboCity.Value.ToString();
-                text44 = this.ComboCountry.Value.ToString();
-                text45 = Convert.ToString(this.txtLocDist.Value);
-                text42 = this.TxtPin.Value.ToString();
-                text43 = this.ComboState.Value.ToString();
-                DateTime date = this.ValidDt.Date;
-                date = Convert.ToDateTime(date.ToString());
-                text48 = date.ToString("MM-dd-yyyy");
+            if (jurisdictionAddressFlag == "1") {
+                jurisdictionAddressProof = addressProof;
+                jurisdictionAddressType = Convert.ToString(this.cmbAddressType.Value);
+                jurisdictionAddress1 = this.TxtAddress1.Text.Trim();
+                jurisdictionAddress2 = this.TxtAddress2.Text.Trim();
+                jurisdictionAddress3 = this.TxtAddress3.Text.Trim();
+                jurisdictionCity = this.ComboCity.Value.ToString();
+                jurisdictionCountry = this.ComboCountry.Value.ToString();
+                jurisdictionDistrict = Convert.ToString(this.txtLocDist.Value);
+                jurisdictionPin = this.TxtPin.Value.ToString();
+                jurisdictionState = this.ComboState.Value.ToString();
+                jurisdictionAddressProofValidDate = Convert.ToDateTime(this.ValidDt.Date.ToString()).ToString("MM-dd-yyyy");
             }
         }
         if (this.OtherDetails == "Y") {
             if (this.TxtIPVby.Text.Trim() == "") {
-                text30 = "N";
+                ipvDone = "N";
             } else {
-                text30 = "Y";
+                ipvDone = "Y";
             }
             try {
-                text20 = this.TxtIPVby_hidden.Value.Split(new char[] {
-                    '~'
-                })[2].ToString();
+                ipvDoneBy = this.TxtIPVby_hidden.Value.Split('~')[2];
             } catch {
-                text20 = "0";
+                ipvDoneBy = "0";
             }
         }
-        string first = Convert.ToString(this.txtTIN.Value);
-        if (!string.IsNullOrEmpty(first) && this.cmbTINCountry.Value != null) {
-            text54 = Convert.ToString(this.cmbTINCountry.Value);
+        string tin = Convert.ToString(this.txtTIN.Value);
+        if (!string.IsNullOrEmpty(tin) && this.cmbTINCountry.Value != null) {
+            tinIssuingCountry = Convert.ToString(this.cmbTINCountry.Value);
         }
-        string[] array = new string[]{
+        string[] fields = new string[]{
             "ClientSource",
             "ClientType",
             "CompanyID",
@@ -397,7 +383,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             "KYCMain_JDAddressProof",
             "KYCMain_JDAddressProofValidDate"
         };
-        string[] array2 = new string[]{
+        string[] fieldsType = new string[]{
             "S",
             "S",
             "S",
@@ -540,7 +526,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             "S",
             "S"
         };
-        string[] array3 = new string[]{
+        string[] fieldsValue = new string[]{
             this.ClientSource,
             this.ClntType,
             this.CompanyID,
@@ -554,16 +540,16 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             this.TxtApplicntMidlName.Text.Trim(),
             this.TxtApplicntLstName.Text.Trim(),
             this.TxtFthrName.Text.Trim(),
-            text,
-            text2,
+            gender,
+            maritalStatus,
             Convert.ToDateTime(this.dobDt.Date.ToString()).ToString("MM-dd-yyyy"),
             Convert.ToDateTime(this.IncorpDt.Date.ToString()).ToString("MM-dd-yyyy"),
             this.ComboIncorpPlc.Value.ToString(),
-            text3,
+            nationality,
             this.IdentityStatus,
             this.ComboNRIStatusPrf.Value.ToString(),
             this.TxtOthrStatus.Text.Trim(),
-            text7,
+            panExempt,
             this.TxtPan.Text.Trim(),
             this.TxtUIN.Text.Trim(),
             this.TxtRegNo.Text.Trim(),
@@ -584,20 +570,20 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             this.TxtMobileNo.Text.Trim(),
             this.TxtFaxNo.Text.Trim(),
             this.TxtEmlID.Text.Trim(),
-            text8,
+            addressProof,
             this.TxtOthrAdrsPrf.Text.Trim(),
             Convert.ToDateTime(this.ValidDt.Date.ToString()).ToString("MM-dd-yyyy"),
-            text21,
-            text9,
-            text10,
-            text11,
-            text12,
-            text13,
-            text14,
-            text17,
-            text18,
-            text19,
-            text26,
+            addressSame,
+            permanentAddress1,
+            permanentAddress2,
+            permanentAddress3,
+            permanentPin,
+            permanentCountry,
+            permanentState,
+            permanentCity,
+            permanentAddressProof,
+            permanentOtherAddressProof,
+            permanentAddressProofValidDate,
             this.OtherDetails,
             this.ComboAnnualIncm.Value.ToString(),
             this.TxtAmnt.Text.Trim(),
@@ -605,20 +591,20 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             this.ComboOccupation.Value.ToString(),
             this.TxtothrOccu.Text.Trim(),
             this.MemoOccu.Text.Trim(),
-            text31,
+            pep,
             this.MemoOthrInfo.Text.Trim(),
             this.rdForexY.Checked ? "T" : "F",
             this.rdGamingY.Checked ? "T" : "F",
             this.rdMoneyLendingY.Checked ? "T" : "F",
-            text30,
-            text20,
+            ipvDone,
+            ipvDoneBy,
             Convert.ToDateTime(this.IpvDt.Date.ToString()).ToString("MM-dd-yyyy"),
             this.TxtRelBrokr.Text.Trim(),
             this.ExistingClient,
             this._EntryProfileType,
             entryType,
-            text32,
-            text33,
+            isDocVerified,
+            isDocVerifiedContactPerson,
             this.CreateUser,
             this.CreateDateTime,
             this._UserID,
@@ -626,7 +612,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             this.TxtStateOthrP.Text.Trim(),
             this.ComboIPVConType.Value.ToString(),
             this.TxtBranch.Text.Trim(),
-            this.TxtBranch_hidden.Value.ToString(),
+            this.TxtBranch_hidden.Value,
             this.txtApplicantPrefix.Text.Trim(),
             this.btnFather.Checked ? "01" : "02",
             this.txtFatherPrefix.Text,
@@ -651,56 +637,56 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             this.hdnRelatedPersonDetailsFlag.Value,
             this.hdnControllingPersonDetailsFlag.Value,
             this.hdnImageDetailsUpdateFlag.Value,
-            num.ToString(),
-            num2.ToString(),
-            num3.ToString(),
-            text4,
-            text5,
-            text6,
-            first,
-            text54,
-            text22,
-            text23,
-            text24,
-            text25,
-            text27,
-            text15,
+            accountHolderTypeFlag.ToString(),
+            accountHolderType.ToString(),
+            accountType.ToString(),
+            countryOfIncorporation,
+            countryOfResidenceAsPerTaxLaws,
+            identificationType,
+            tin,
+            tinIssuingCountry,
+            residentialStatus,
+            taxResidentFlag,
+            taxJurisdictionOfResidence,
+            residentTaxIdentificationNumber,
+            countryOfBirth,
+            placeOfBirth,
             this.txtIdentityNo.Text,
-            text28,
-            text37,
-            text16,
-            text29,
-            text34,
-            text35,
-            text36,
-            text38,
-            text39,
-            text46,
-            text43,
-            text44,
-            text45,
-            text42,
-            text47,
-            text48
+            addressType,
+            localDistrict,
+            permanentDistrict,
+            permanentAddressType,
+            jurisdictionAddressFlag,
+            jurisdictionAddressType,
+            jurisdictionAddress1,
+            jurisdictionAddress2,
+            jurisdictionAddress3,
+            jurisdictionCity,
+            jurisdictionState,
+            jurisdictionCountry,
+            jurisdictionDistrict,
+            jurisdictionPin,
+            jurisdictionAddressProof,
+            jurisdictionAddressProofValidDate
         };
-        string text55 = "KRA";
+        string nodeName = "KRA";
         if (this.CmnUpdt == "Y") {
-            if (File.Exists(base.Server.MapPath(this.KraXMLPath))) {
-                this.oGenericXML.Update_XML(this.KraXMLPath, array, array2, array3, text55, "", "1");
+            if (File.Exists(this.Server.MapPath(this.KraXMLPath))) {
+                this.oGenericXML.Update_XML(this.KraXMLPath, fields, fieldsType, fieldsValue, nodeName, "", "1");
                 return;
             }
-            this.oGenericXML.Add_XML(this.KraXMLPath, array, array2, array3, text55);
+            this.oGenericXML.Add_XML(this.KraXMLPath, fields, fieldsType, fieldsValue, nodeName);
             return;
         } else {
             if (this.Identitys == "Y" || this.Addresses == "Y" || this.OtherDetails == "Y") {
-                this.oGenericXML.Update_XML(this.KraXMLPath, array, array2, array3, text55, "", "1");
+                this.oGenericXML.Update_XML(this.KraXMLPath, fields, fieldsType, fieldsValue, nodeName, "", "1");
                 return;
             }
-            if (File.Exists(base.Server.MapPath(this.KraXMLPath))) {
-                this.oGenericXML.Update_XML(this.KraXMLPath, array, array2, array3, text55, "", "1");
+            if (File.Exists(this.Server.MapPath(this.KraXMLPath))) {
+                this.oGenericXML.Update_XML(this.KraXMLPath, fields, fieldsType, fieldsValue, nodeName, "", "1");
                 return;
             }
-            this.oGenericXML.Add_XML(this.KraXMLPath, array, array2, array3, text55);
+            this.oGenericXML.Add_XML(this.KraXMLPath, fields, fieldsType, fieldsValue, nodeName);
             return;
         }
     }

@@ -134,7 +134,7 @@ public static class Records
 
     // The record's fields in the order WriteIntoXML writes them.
     static readonly string[] Order = Regex.Matches(Regex.Match(File.ReadAllText(Path.Combine(Stack.Root,
-        "src/KRA/RegistrationForm.WriteIntoXML.aspx.cs")), "string\\[\\] array = new string\\[\\]\\{(.*?)\\};", RegexOptions.Singleline).Value, "\"(\\w+)\"")
+        "src/KRA/RegistrationForm.WriteIntoXML.aspx.cs")), "string\\[\\] fields = new string\\[\\]\\{(.*?)\\};", RegexOptions.Singleline).Value, "\"(\\w+)\"")
         .Select(m => m.Groups[1].Value).ToArray();
 
     static readonly Dictionary<string, string> Defaults = new()
