@@ -1,11 +1,4 @@
-// The application class, and the back office's namespaces that the pages import.
-namespace ASP
-{
-    public class global_asax : System.Web.HttpApplication
-    {
-    }
-}
-
+// The back office's namespaces that the pages import.
 namespace BusinessLogicLayer { }
 namespace BusinessLogicLayer.ComplianceMgmt { }
 namespace BALKRA { }

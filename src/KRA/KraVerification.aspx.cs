@@ -21,18 +21,6 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
 
     private string VerifyClientType = null;
 
-    #region "AspxDateEdit, AspxComboBox Properties"
-    new protected System.Web.Profile.DefaultProfile Profile
-    {
-        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
-    }
-    new protected ASP.global_asax ApplicationInstance
-    {
-        get { return (ASP.global_asax)Context.ApplicationInstance; }
-    }
-
-    #endregion "AspxDateEdit, AspxComboBox Properties"
-
     #region "Class Implementation"
 
     string xmlPath = @"../KRA/KRADoc";

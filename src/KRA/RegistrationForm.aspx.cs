@@ -228,16 +228,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
 
     GenericStoreProcedure oGenericStoreProcedure = new GenericStoreProcedure();
 
-    protected new System.Web.Profile.DefaultProfile Profile
-    {
-        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
-    }
-
-    protected new ASP.global_asax ApplicationInstance
-    {
-        get { return (ASP.global_asax)Context.ApplicationInstance; }
-    }
-
     private string CmnUpdt;
     public string P_CmnUpdt
     {
