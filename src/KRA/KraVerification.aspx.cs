@@ -4,7 +4,6 @@ using System.Data;
 
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxPopupControl;
-using errorhandler;
 using System.IO;
 using System.Configuration;
 

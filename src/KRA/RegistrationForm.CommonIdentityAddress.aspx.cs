@@ -5,10 +5,7 @@ using System.Web.UI.WebControls;
 using DevExpress.Web.ASPxEditors;
 using System.Data.SqlClient;
 using System.Data;
-using BALKRA;
 using System.Security.Cryptography;
-using bkUtilX;
-using System.Windows;
 using System.Net.Mail;
 
 public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page

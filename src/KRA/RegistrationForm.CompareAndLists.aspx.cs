@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BusinessLogicLayer.ComplianceMgmt;
 using System.Data;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxGridView;

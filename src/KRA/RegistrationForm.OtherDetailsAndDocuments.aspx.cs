@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using BusinessLogicLayer;
 using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxEditors;
 using System.IO;
