@@ -6,9 +6,10 @@ using System.Data.SqlClient;
 // Calls the back office's stored procedures; each parameter is given as "Name|Type|Size|Value|Direction".
 public class GenericStoreProcedure
 {
-    public enum ParamDBType { Varchar, VarChar, DateTime, TypeText, TypeDate, TypeInt }
+    // Named as in SqlDbType.
+    public enum ParamDBType { VarChar, DateTime, Int }
 
-    public enum ParamType { In, VALUE, Normal }
+    public enum ParamType { In }
 
     readonly string connectionString = ConfigurationManager.AppSettings["DBConnectionDefault"];
 
@@ -25,9 +26,9 @@ public class GenericStoreProcedure
                 string[] front = parameter.Split(new[] { '|' }, 4);
                 int last = front[3].LastIndexOf('|');
                 string value = front[3].Substring(0, last);
-                ParamDBType type = (ParamDBType)Enum.Parse(typeof(ParamDBType), front[1]);
-                SqlParameter sqlParameter = command.Parameters.Add("@" + front[0], SqlType(type), Convert.ToInt32(front[2]));
-                if (type == ParamDBType.DateTime || type == ParamDBType.TypeDate || type == ParamDBType.TypeInt)
+                SqlDbType type = (SqlDbType)Enum.Parse(typeof(SqlDbType), front[1]);
+                SqlParameter sqlParameter = command.Parameters.Add("@" + front[0], type, Convert.ToInt32(front[2]));
+                if (type != SqlDbType.VarChar)
                     sqlParameter.Value = value == "" ? (object)DBNull.Value : value;
                 else
                     sqlParameter.Value = value;
@@ -35,19 +36,5 @@ public class GenericStoreProcedure
             new SqlDataAdapter(command).Fill(ds);
         }
         return ds;
-    }
-
-    static SqlDbType SqlType(ParamDBType type)
-    {
-        switch (type)
-        {
-            case ParamDBType.DateTime:
-            case ParamDBType.TypeDate:
-                return SqlDbType.DateTime;
-            case ParamDBType.TypeInt:
-                return SqlDbType.Int;
-            default:
-                return SqlDbType.VarChar;
-        }
     }
 }

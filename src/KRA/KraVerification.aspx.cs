@@ -340,15 +340,15 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
     protected DataSet GetRecords()
     {
         string[] strValue = new string[9];
-        strValue[0] = "CallFor" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|30|" + P_CallFor + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[1] = "CallBy" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|100|" + P_CallBy + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[2] = "FromDate" + "|" + GenericStoreProcedure.ParamDBType.TypeDate + "|30|" + P_DateFrom + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[3] = "ToDate" + "|" + GenericStoreProcedure.ParamDBType.TypeDate + "|30|" + P_DateTo + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[4] = "FormNo" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|16|" + string.Empty + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[5] = "Company" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|-1|" + P_Company + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[6] = "KraXML" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|-1|" + P_StrXmlData + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[7] = "KraXMLMakerPartner" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|-1|" + string.Empty + "|" + GenericStoreProcedure.ParamType.Normal;
-        strValue[8] = "ParentPartnerID" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|16|" + P_ParentPartnerID + "|" + GenericStoreProcedure.ParamType.Normal;
+        strValue[0] = "CallFor" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|30|" + P_CallFor + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[1] = "CallBy" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|100|" + P_CallBy + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[2] = "FromDate" + "|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + P_DateFrom + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[3] = "ToDate" + "|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + P_DateTo + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[4] = "FormNo" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[5] = "Company" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|-1|" + P_Company + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[6] = "KraXML" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|-1|" + P_StrXmlData + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[7] = "KraXMLMakerPartner" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|-1|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In;
+        strValue[8] = "ParentPartnerID" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + P_ParentPartnerID + "|" + GenericStoreProcedure.ParamType.In;
 
         oGenericStoreProcedure = new GenericStoreProcedure();
         dsData = oGenericStoreProcedure.Procedure_DataSet(strValue, "KraVerification");
@@ -583,9 +583,9 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
             if (strParentDocXMlData != null)
             {
                 string[] strValue = new string[3];
-                strValue[0] = "ContactID" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|20|" + FormNumber + "|" + GenericStoreProcedure.ParamType.Normal;
-                strValue[1] = "VerifyUser" + "|" + GenericStoreProcedure.ParamDBType.TypeInt + "|10|" + Convert.ToInt32(HttpContext.Current.Session["UserID"].ToString()) + "|" + GenericStoreProcedure.ParamType.Normal;
-                strValue[2] = "KraDocXML" + "|" + GenericStoreProcedure.ParamDBType.TypeText + "|-1|" + strParentDocXMlData + "|" + GenericStoreProcedure.ParamType.Normal;
+                strValue[0] = "ContactID" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|20|" + FormNumber + "|" + GenericStoreProcedure.ParamType.In;
+                strValue[1] = "VerifyUser" + "|" + GenericStoreProcedure.ParamDBType.Int + "|10|" + Convert.ToInt32(HttpContext.Current.Session["UserID"].ToString()) + "|" + GenericStoreProcedure.ParamType.In;
+                strValue[2] = "KraDocXML" + "|" + GenericStoreProcedure.ParamDBType.VarChar + "|-1|" + strParentDocXMlData + "|" + GenericStoreProcedure.ParamType.In;
 
                 oGenericStoreProcedure = new GenericStoreProcedure();
                 dsData = oGenericStoreProcedure.Procedure_DataSet(strValue, "Kra_Insert_AttachDoc");

@@ -16,15 +16,15 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         string formNoColourFromTable = null;
 
         String[] CompareParamList = new string[]{
-            "CallFor|"+GenericStoreProcedure.ParamDBType.Varchar+"|30|Record|"+GenericStoreProcedure.ParamType.In+"",
-            "CallBy|"+GenericStoreProcedure.ParamDBType.Varchar+"|100|DoubleVerifyDetail|"+GenericStoreProcedure.ParamType.In+"",
+            "CallFor|"+GenericStoreProcedure.ParamDBType.VarChar+"|30|Record|"+GenericStoreProcedure.ParamType.In+"",
+            "CallBy|"+GenericStoreProcedure.ParamDBType.VarChar+"|100|DoubleVerifyDetail|"+GenericStoreProcedure.ParamType.In+"",
             "FromDate|"+GenericStoreProcedure.ParamDBType.DateTime+"|30|1900-01-01|"+GenericStoreProcedure.ParamType.In+"",
             "ToDate|"+GenericStoreProcedure.ParamDBType.DateTime+"|30|1900-01-01|"+GenericStoreProcedure.ParamType.In+"",
-            "FormNo|"+GenericStoreProcedure.ParamDBType.Varchar+"|16|"+FormNo+"|"+GenericStoreProcedure.ParamType.In+"",
-            "Company|"+GenericStoreProcedure.ParamDBType.Varchar+"|-1|"+Session["userCompanyHierarchy"].ToString()+"|"+GenericStoreProcedure.ParamType.In+"",
-            "KraXML|"+GenericStoreProcedure.ParamDBType.Varchar+"|-1|"+DeserializedXml+"|"+GenericStoreProcedure.ParamType.In+"",
-            "KraXMLMakerPartner|"+GenericStoreProcedure.ParamDBType.Varchar+"|-1|"+string.Empty+"|"+GenericStoreProcedure.ParamType.In+"",
-            "ParentPartnerID|"+GenericStoreProcedure.ParamDBType.Varchar+"|16|"+string.Empty+"|"+GenericStoreProcedure.ParamType.In+"",
+            "FormNo|"+GenericStoreProcedure.ParamDBType.VarChar+"|16|"+FormNo+"|"+GenericStoreProcedure.ParamType.In+"",
+            "Company|"+GenericStoreProcedure.ParamDBType.VarChar+"|-1|"+Session["userCompanyHierarchy"].ToString()+"|"+GenericStoreProcedure.ParamType.In+"",
+            "KraXML|"+GenericStoreProcedure.ParamDBType.VarChar+"|-1|"+DeserializedXml+"|"+GenericStoreProcedure.ParamType.In+"",
+            "KraXMLMakerPartner|"+GenericStoreProcedure.ParamDBType.VarChar+"|-1|"+string.Empty+"|"+GenericStoreProcedure.ParamType.In+"",
+            "ParentPartnerID|"+GenericStoreProcedure.ParamDBType.VarChar+"|16|"+string.Empty+"|"+GenericStoreProcedure.ParamType.In+"",
         };
 
         oGenericStoreProcedure = new GenericStoreProcedure();

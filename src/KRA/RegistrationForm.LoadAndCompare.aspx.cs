@@ -19,10 +19,10 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     DataSet ForKRADocId(string Companyid, string ApplicatnNo)
     {
         string[] strStoreTempDelete = new string[4];
-        strStoreTempDelete[0] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + Companyid + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-        strStoreTempDelete[1] = "User|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + _UserID + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-        strStoreTempDelete[2] = "CreatedateTime|" + GenericStoreProcedure.ParamDBType.DateTime + "|0|" + oDBEngine.GetDate().ToString() + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-        strStoreTempDelete[3] = "AppliNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + ApplicatnNo + "|" + GenericStoreProcedure.ParamType.VALUE + "";
+        strStoreTempDelete[0] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + Companyid + "|" + GenericStoreProcedure.ParamType.In + "";
+        strStoreTempDelete[1] = "User|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + _UserID + "|" + GenericStoreProcedure.ParamType.In + "";
+        strStoreTempDelete[2] = "CreatedateTime|" + GenericStoreProcedure.ParamDBType.DateTime + "|0|" + oDBEngine.GetDate().ToString() + "|" + GenericStoreProcedure.ParamType.In + "";
+        strStoreTempDelete[3] = "AppliNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + ApplicatnNo + "|" + GenericStoreProcedure.ParamType.In + "";
 
         oGenericStoreProcedure = new GenericStoreProcedure();
         DataSet dsDeleteTemp = oGenericStoreProcedure.Procedure_DataSet(strStoreTempDelete, "Update_KRADocID");
@@ -364,15 +364,15 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                         }
                     }
                     string[] strStoreTempDelete = new string[9];
-                    strStoreTempDelete[0] = "CallFor|" + GenericStoreProcedure.ParamDBType.VarChar + "|30|" + "PartnerRecord" + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[1] = "CallBy|" + GenericStoreProcedure.ParamDBType.VarChar + "|100|" + string.Empty + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[2] = "FromDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[3] = "ToDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[4] = "FormNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + string.Empty + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[5] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[6] = "KraXML|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileHolder + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[7] = "KraXMLMakerPartner|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileVerifier + "|" + GenericStoreProcedure.ParamType.VALUE + "";
-                    strStoreTempDelete[8] = "ParentPartnerID|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "16" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.VALUE + "";
+                    strStoreTempDelete[0] = "CallFor|" + GenericStoreProcedure.ParamDBType.VarChar + "|30|" + "PartnerRecord" + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[1] = "CallBy|" + GenericStoreProcedure.ParamDBType.VarChar + "|100|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[2] = "FromDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[3] = "ToDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[4] = "FormNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[5] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[6] = "KraXML|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileHolder + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[7] = "KraXMLMakerPartner|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileVerifier + "|" + GenericStoreProcedure.ParamType.In + "";
+                    strStoreTempDelete[8] = "ParentPartnerID|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "16" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
 
                     oGenericStoreProcedure = new GenericStoreProcedure();
                     DataSet dsHoldings = oGenericStoreProcedure.Procedure_DataSet(strStoreTempDelete, "KraVerification");
