@@ -256,23 +256,23 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
         string callStrReturn = string.Empty;
         if (ClientCat.Trim() == "I")
         {
-            if (MatchStat.Trim().ToString() == "Matched" || MatchStat.Trim().ToString() == "Single")
+            if (MatchStat.Trim() == "Matched" || MatchStat.Trim() == "Single")
             {
-                if (DocVerified.Trim().ToString() == "1")
+                if (DocVerified.Trim() == "1")
                 {
                     callStrReturn = "Verify";
                     return callStrReturn;
                 }
             }
-            if (MatchStat.Trim().ToString() == "Single" && DocVerified.Trim().ToString() != "1")
+            if (MatchStat.Trim() == "Single" && DocVerified.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "Matched" && DocVerified.Trim().ToString() != "1")
+            else if (MatchStat.Trim() == "Matched" && DocVerified.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "UnMatched" && DocVerified.Trim().ToString() == "1")
+            else if (MatchStat.Trim() == "UnMatched" && DocVerified.Trim() == "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Entered Data Not Matched.</span></a>";
             }
@@ -283,48 +283,48 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
         }
         else
         {
-            if (MatchStat.Trim().ToString() == "Matched" || MatchStat.Trim().ToString() == "Single")
+            if (MatchStat.Trim() == "Matched" || MatchStat.Trim() == "Single")
             {
-                if (DocVerified.Trim().ToString() == "1" && DocVerifiedContactPerson.Trim().ToString() == "1")
+                if (DocVerified.Trim() == "1" && DocVerifiedContactPerson.Trim() == "1")
                 {
                     callStrReturn = "Verify";
                     return callStrReturn;
                 }
             }
 
-            if (MatchStat.Trim().ToString() == "Single" && DocVerified.Trim().ToString() == "1" && DocVerifiedContactPerson.Trim().ToString() != "1")
+            if (MatchStat.Trim() == "Single" && DocVerified.Trim() == "1" && DocVerifiedContactPerson.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Partner Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "Single" && DocVerified.Trim().ToString() != "1" && DocVerifiedContactPerson.Trim().ToString() == "1")
+            else if (MatchStat.Trim() == "Single" && DocVerified.Trim() != "1" && DocVerifiedContactPerson.Trim() == "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "Single" && DocVerified.Trim().ToString() != "1" && DocVerifiedContactPerson.Trim().ToString() != "1")
+            else if (MatchStat.Trim() == "Single" && DocVerified.Trim() != "1" && DocVerifiedContactPerson.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Documents And Partner Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "Matched" && DocVerified.Trim().ToString() == "1" && DocVerifiedContactPerson.Trim().ToString() != "1")
+            else if (MatchStat.Trim() == "Matched" && DocVerified.Trim() == "1" && DocVerifiedContactPerson.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Partner Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "Matched" && DocVerified.Trim().ToString() != "1" && DocVerifiedContactPerson.Trim().ToString() == "1")
+            else if (MatchStat.Trim() == "Matched" && DocVerified.Trim() != "1" && DocVerifiedContactPerson.Trim() == "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "Matched" && DocVerified.Trim().ToString() != "1" && DocVerifiedContactPerson.Trim().ToString() != "1")
+            else if (MatchStat.Trim() == "Matched" && DocVerified.Trim() != "1" && DocVerifiedContactPerson.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Check If Documents And Partner Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "UnMatched" && DocVerified.Trim().ToString() == "1" && DocVerifiedContactPerson.Trim().ToString() != "1")
+            else if (MatchStat.Trim() == "UnMatched" && DocVerified.Trim() == "1" && DocVerifiedContactPerson.Trim() != "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Entered Data Not Matched And Check If Partner Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "UnMatched" && DocVerified.Trim().ToString() != "1" && DocVerifiedContactPerson.Trim().ToString() == "1")
+            else if (MatchStat.Trim() == "UnMatched" && DocVerified.Trim() != "1" && DocVerifiedContactPerson.Trim() == "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Entered Data Not Matched And Check If Documents Is Verified.</span></a>";
             }
-            else if (MatchStat.Trim().ToString() == "UnMatched" && DocVerified.Trim().ToString() == "1" && DocVerifiedContactPerson.Trim().ToString() == "1")
+            else if (MatchStat.Trim() == "UnMatched" && DocVerified.Trim() == "1" && DocVerifiedContactPerson.Trim() == "1")
             {
                 callStrReturn = "<a href=\"javascript:void(0);\" class='tip' style=\"color:#BF6A15\">Not Verify<span>Entered Data Not Matched.</span></a>";
             }
@@ -481,18 +481,18 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
         {
             oGenericXML = new GenericXML();
             string[,] KRAVerify = oGenericXML.XmlMethods(GenericXML.XWhichMethod.GetXMLNodeValue, xmlPath + @"/", SelfFileName, "NewDataSet/KRA", null, -1, 4);  // FormNo XmlNode Position Is 4
-            string StrFormNo = KRAVerify[0, 0].ToString();
+            string StrFormNo = KRAVerify[0, 0];
 
 
             string[,] MaidPartVerfy = oGenericXML.XmlMethods(GenericXML.XWhichMethod.GetXMLNodeValue, xmlPath + @"/", SelfFileName, "NewDataSet/KRA", null, -1, 77);  // CnfrmMKraDoc Xml Node Position Is 77
             string[,] PartnerVerfy = oGenericXML.XmlMethods(GenericXML.XWhichMethod.GetXMLNodeValue, xmlPath + @"/", SelfFileName, "NewDataSet/KRA", null, -1, 78);    // CnfrmPKraDoc Xml Node Position Is 78
 
             bool SelfFileIsReadyToSave = false;
-            if (clientType.Trim() == "I" && MaidPartVerfy[0, 0].ToString() == "1")
+            if (clientType.Trim() == "I" && MaidPartVerfy[0, 0] == "1")
             {
                 SelfFileIsReadyToSave = true;
             }
-            else if ((clientType.Trim() == "N" && MaidPartVerfy[0, 0].ToString() == "1" && PartnerVerfy[0, 0].ToString() == "1"))
+            else if ((clientType.Trim() == "N" && MaidPartVerfy[0, 0] == "1" && PartnerVerfy[0, 0] == "1"))
             {
                 SelfFileIsReadyToSave = true;
             }
@@ -610,11 +610,11 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
 
         for (int reocrd = 0; reocrd < AttachDocName.Length; reocrd++)
         {
-            string filePath = AttachDocName[reocrd, 0].ToString().Split('~')[1].ToString();
+            string filePath = AttachDocName[reocrd, 0].Split('~')[1];
 
             if (File.Exists(Server.MapPath(xmlPath + "/" + filePath)))
             {
-                DirectoryInfo di = new DirectoryInfo(Server.MapPath("../Documents/" + AttachDocName[reocrd, 0].ToString().Split('~')[0]));
+                DirectoryInfo di = new DirectoryInfo(Server.MapPath("../Documents/" + AttachDocName[reocrd, 0].Split('~')[0]));
                 if (di.Exists)
                 {
                     File.Copy(Server.MapPath(xmlPath + "/" + filePath), Server.MapPath("../Documents/" + filePath), true);
@@ -625,7 +625,7 @@ public partial class KRA_KraVerification : System.Web.UI.Page, System.Web.Sessio
                     File.Copy(Server.MapPath(xmlPath + "/" + filePath), Server.MapPath("../Documents/" + filePath));
                 }
                 //---------- Backup Restore Process ---------//
-                DirectoryInfo di1 = new DirectoryInfo(Server.MapPath(@"../KRA/KRALog/Documents/" + AttachDocName[reocrd, 0].ToString().Split('~')[0]));
+                DirectoryInfo di1 = new DirectoryInfo(Server.MapPath(@"../KRA/KRALog/Documents/" + AttachDocName[reocrd, 0].Split('~')[0]));
                 if (di1.Exists)
                 {
                     File.Move(Server.MapPath(xmlPath + "/" + filePath), Server.MapPath(@"../KRA/KRALog/Documents/" + filePath));

@@ -70,21 +70,21 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
 
         if (Request.QueryString["clt"] != null)
         {
-            ClntType = Request.QueryString["clt"].ToString();
+            ClntType = Request.QueryString["clt"];
         }
         if (Request.QueryString["frm"] != null)
         {
-            FormNo = Request.QueryString["frm"].ToString();
+            FormNo = Request.QueryString["frm"];
         }
         //----KRA Doc
-        if (Request.QueryString["flid"] != null && IsPlainFileNamePart(Request.QueryString["flid"].ToString()))
+        if (Request.QueryString["flid"] != null && IsPlainFileNamePart(Request.QueryString["flid"]))
         {
-            FilePath = Request.QueryString["flid"].ToString();
+            FilePath = Request.QueryString["flid"];
             string[] spFilePath = FilePath.Split('_');
-            FileMode = spFilePath[0].ToString();
-            AppliNo = spFilePath[1].ToString();
-            CompanyID = spFilePath[2].ToString();
-            _EntryProfileType = spFilePath[3].ToString();
+            FileMode = spFilePath[0];
+            AppliNo = spFilePath[1];
+            CompanyID = spFilePath[2];
+            _EntryProfileType = spFilePath[3];
             sDirPath = Server.MapPath(".") + "/KRADoc";
             DirectoryInfo dirObj = new DirectoryInfo(sDirPath);
 
@@ -103,7 +103,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                                 if (file.Name.Contains(AppliNo + "_" + CompanyID))
                                 {
                                     FileName = file.Name;
-                                    _EntryProfileType = FileName.Split('_')[3].ToString();
+                                    _EntryProfileType = FileName.Split('_')[3];
                                     break;
                                 }
                             }
@@ -307,7 +307,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 string MatchMisMatch = CompareDataFromXml(FileName);
                 CbpCompare.JSProperties["cpMatchControls"] = MatchMisMatch.Split('!')[0];
 
-                if (MatchMisMatch.Split('!')[1].Trim().ToString() != string.Empty)
+                if (MatchMisMatch.Split('!')[1].Trim() != string.Empty)
                 {
                     CbpCompare.JSProperties["cpMisMatchControls"] = MatchMisMatch.Split('!')[1];
                     CbpCompare.JSProperties["cpCompareControls"] = "T";

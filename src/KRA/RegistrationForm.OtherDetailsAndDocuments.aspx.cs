@@ -101,7 +101,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        if (File.Exists(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[1].ToString())))
+                        if (File.Exists(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[1])))
                         {
                             continue;
                         }
@@ -112,12 +112,12 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
                         string m1 = "KRADocRecord";
                         string pagepath1 = "../KRA/KRADoc/KRADocRecords_" + AppliNo + "_" + CompanyID + "_" + _EntryProfileType + "";
                         oGenericXML.Add_XML(pagepath1, strColName1, strColType1, strColVal1, m1);
-                        if (!Directory.Exists(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[0].ToString())))
+                        if (!Directory.Exists(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[0])))
                         {
-                            Directory.CreateDirectory(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[0].ToString()));
+                            Directory.CreateDirectory(Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[0]));
                         }
-                        string curpath = Server.MapPath("../Documents/" + dt.Rows[i][3].ToString().Split('~')[1].ToString());
-                        File.Move(curpath, Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[1].ToString()));
+                        string curpath = Server.MapPath("../Documents/" + dt.Rows[i][3].ToString().Split('~')[1]);
+                        File.Move(curpath, Server.MapPath("../KRA/KRADoc/" + dt.Rows[i][3].ToString().Split('~')[1]));
                     }
                 }
             }

@@ -47,9 +47,9 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
             }
 
             string strIPVDoneBy = "";
-            if (TxtCHIPVby_hidden.Value.ToString() !="")
+            if (TxtCHIPVby_hidden.Value !="")
             {
-                strIPVDoneBy = TxtCHIPVby_hidden.Value.Split('~')[2].ToString();
+                strIPVDoneBy = TxtCHIPVby_hidden.Value.Split('~')[2];
             }           
 
             string[] fields = { "Name", "DinUid", "PAN", "Address1", "Address2", "Address3", "PIN", "Country", "State", "City", "OPhone", "RPhone", "Mobile", "Email", "RelationshipApli", "PeP", "IPVDoneBy", "IPVDate", "RelationWithBroker","EntryType","StateOther","IPVContactType", "CountryText", "StateText", "CityText", "PepText", "RelText", "IPVContactTypeText", "IPVDoneByText" };
