@@ -98,8 +98,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
 
         if (strType == "BindForEditCmn")
         {
-            DataSet dsKRAXML = new DataSet();
-            dsKRAXML = oGenericXML.ReadXml(KraXMLPath);
+            DataSet dsKRAXML = oGenericXML.ReadXml(KraXMLPath);
 
             ClientSource = dsKRAXML.Tables[0].Rows[0]["ClientSource"].ToString();
             ExistingClient = dsKRAXML.Tables[0].Rows[0]["ExistingClient"].ToString();
@@ -136,8 +135,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
 
         if (strType == "BindForEditIdntty")
         {
-            DataSet dsKRAXML = new DataSet();
-            dsKRAXML = oGenericXML.ReadXml(KraXMLPath);
+            DataSet dsKRAXML = oGenericXML.ReadXml(KraXMLPath);
 
             txtApplicantPrefix.Text = dsKRAXML.Tables[0].Rows[0]["ApplicantPrefix"].ToString();
             TxtApplicntName.Text = dsKRAXML.Tables[0].Rows[0]["FName"].ToString();
@@ -286,8 +284,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
 
         if (strType == "BindForEditAdrs")
         {
-            DataSet dsKRAXML = new DataSet();
-            dsKRAXML = oGenericXML.ReadXml(KraXMLPath);
+            DataSet dsKRAXML = oGenericXML.ReadXml(KraXMLPath);
 
             TxtAddress1.Text = dsKRAXML.Tables[0].Rows[0]["Adrs1"].ToString();
             TxtAddress2.Text = dsKRAXML.Tables[0].Rows[0]["Adrs2"].ToString();

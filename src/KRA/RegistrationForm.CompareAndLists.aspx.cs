@@ -435,7 +435,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     private void BindAccountTypeHolderFlag()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        dt.Clear();
         dt.Columns.Add("Id");
         dt.Columns.Add("Name");
 
@@ -465,7 +464,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     private void BindAccountType()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        dt.Clear();
         dt.Columns.Add("Id");
         dt.Columns.Add("Name");
 
@@ -519,14 +517,10 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     private void BindResidentStatus()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        dt.Clear();
         dt.Columns.Add("Id");
         dt.Columns.Add("Name");
 
         DataRow dr = dt.NewRow();
-        dr = dt.NewRow();
-
-        dr = dt.NewRow();
         dr["Id"] = "1";
         dr["Name"] = "Resident Individual";
         dt.Rows.Add(dr);
@@ -562,14 +556,10 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     private void BindAddressType()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        dt.Clear();
         dt.Columns.Add("Id");
         dt.Columns.Add("Name");
 
         DataRow dr = dt.NewRow();
-        dr = dt.NewRow();
-
-        dr = dt.NewRow();
         dr["Id"] = "1";
         dr["Name"] = " Resident/Business";
         dt.Rows.Add(dr);
@@ -603,14 +593,10 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
     private void BindJDAddressType()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        dt.Clear();
         dt.Columns.Add("Id");
         dt.Columns.Add("Name");
 
         DataRow dr = dt.NewRow();
-        dr = dt.NewRow();
-
-        dr = dt.NewRow();
         dr["Id"] = "1";
         dr["Name"] = "Address in jurisdiction same as Current/Permanent/ Overseas address";
         dt.Rows.Add(dr);

@@ -43,8 +43,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
 
         if (Flag == "BindForEditOthrDtls")
         {
-            DataSet dsExist = new DataSet();
-            dsExist = oGenericXML.ReadXml(KraXMLPath);
+            DataSet dsExist = oGenericXML.ReadXml(KraXMLPath);
 
             string Occupation = dsExist.Tables[0].Rows[0]["Occupation"].ToString();
             string AnnualInc = dsExist.Tables[0].Rows[0]["GrsAnlIncm"].ToString();
@@ -65,8 +64,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
             ComboOccupation.Value = Occupation;
             rdPEP.Value = PEP;
             ComboIPVConType.Value = dsExist.Tables[0].Rows[0]["IPVContactType"].ToString();
-            DataTable dtName = new DataTable();
-            dtName = oGenericMethod.GetDataTable("select  Ltrim(Rtrim(isnull(cnt_firstName,'')))+' '+Ltrim(Rtrim(isnull(cnt_middleName,'')))+' '+ Ltrim(Rtrim(isnull(cnt_lastName,''))) Name,'Main~'+isnull((select deg_designation from tbl_master_designation where deg_id=cnt_designation),'')+'~'+cnt_internalId Designation,cnt_contactType,cnt_firstName,cnt_middleName,cnt_lastName from tbl_master_contact where cnt_internalId='"+ dsExist.Tables[0].Rows[0]["IPVDoneby"].ToString().Replace("'", "''") +"'");
+            DataTable dtName = oGenericMethod.GetDataTable("select  Ltrim(Rtrim(isnull(cnt_firstName,'')))+' '+Ltrim(Rtrim(isnull(cnt_middleName,'')))+' '+ Ltrim(Rtrim(isnull(cnt_lastName,''))) Name,'Main~'+isnull((select deg_designation from tbl_master_designation where deg_id=cnt_designation),'')+'~'+cnt_internalId Designation,cnt_contactType,cnt_firstName,cnt_middleName,cnt_lastName from tbl_master_contact where cnt_internalId='"+ dsExist.Tables[0].Rows[0]["IPVDoneby"].ToString().Replace("'", "''") +"'");
             if (dtName.Rows.Count > 0)
             {
                 TxtIPVby.Text = dtName.Rows[0]["Name"].ToString();
@@ -192,8 +190,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page
 
             if (File.Exists(Server.MapPath(pagepath)))
             {
-                DataSet dsDoc = new DataSet();
-                dsDoc = oGenericXML.ReadXml(pagepath);
+                DataSet dsDoc = oGenericXML.ReadXml(pagepath);
 
                 if (dsDoc.Tables[0].Rows.Count < 3)
                 {

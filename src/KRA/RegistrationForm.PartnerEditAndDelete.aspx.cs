@@ -49,8 +49,7 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         string RowID = GvCHRecord.GetRowValues(GvCHRecord.EditingRowVisibleIndex, "RowID").ToString();
         KraXMLPath = "../KRA/KRADoc/KRAPartnerRecords_" + AppliNo + "_" + CompanyID + "_" + _EntryProfileType + "_Saved";
         RowIndex = 0;
-        DataSet dsPartner = new DataSet();
-        dsPartner = oGenericXML.ReadXml(KraXMLPath);
+        DataSet dsPartner = oGenericXML.ReadXml(KraXMLPath);
         for (int i = 0; i < dsPartner.Tables[0].Rows.Count; i++)
         {
 
@@ -60,7 +59,6 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                 RowIndex = i;
             }
         }
-        int CRowid = RowIndex;
         #region
         string whereConditionAjax = "tbl_master_contact where cnt_contactType = 'SB' and (cnt_firstName Like '%RequestLetter%')";
         string fieldAjax = @"distinct top 10 Ltrim(Rtrim(isnull(cnt_firstName,'')))+' '+Ltrim(Rtrim(isnull(cnt_middleName,'')))+' '+ Ltrim(Rtrim(isnull(cnt_lastName,''))) Name,'Partner~'+"
@@ -101,22 +99,22 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
         oAspxHelper.Bind_Combo(ComboPEP, dtp, "PoliticalConnection_Description", "PoliticalConnection_ID", 0);
 
 
-        string selectedcountry = dsPartner.Tables[0].Rows[CRowid]["CountryText"].ToString();
+        string selectedcountry = dsPartner.Tables[0].Rows[RowIndex]["CountryText"].ToString();
         ComboCHCountryE.Text = selectedcountry;
-        string selectedstate = dsPartner.Tables[0].Rows[CRowid]["StateText"].ToString();
+        string selectedstate = dsPartner.Tables[0].Rows[RowIndex]["StateText"].ToString();
         ComboCHStateE.Text = selectedstate;
 
-        string selectedcity = dsPartner.Tables[0].Rows[CRowid]["CityText"].ToString();
+        string selectedcity = dsPartner.Tables[0].Rows[RowIndex]["CityText"].ToString();
         ComboCHCityE.Text = selectedcity;
 
-        string selectedprofession = dsPartner.Tables[0].Rows[CRowid]["RelText"].ToString();
+        string selectedprofession = dsPartner.Tables[0].Rows[RowIndex]["RelText"].ToString();
         ComboRelWthapliE.Text = selectedprofession;
 
-        string selectedpep = dsPartner.Tables[0].Rows[CRowid]["PepText"].ToString();
+        string selectedpep = dsPartner.Tables[0].Rows[RowIndex]["PepText"].ToString();
         ComboPEP.Text = selectedpep;
 
-        string selectedrel = dsPartner.Tables[0].Rows[CRowid]["IPVContactTypeText"].ToString();
-        ComboCHIPVConTypeE.Text = selectedrel;
+        string selectedipvcontacttype = dsPartner.Tables[0].Rows[RowIndex]["IPVContactTypeText"].ToString();
+        ComboCHIPVConTypeE.Text = selectedipvcontacttype;
 
         if (Convert.ToString(ComboCHStateE.Value) == "99")
         {
