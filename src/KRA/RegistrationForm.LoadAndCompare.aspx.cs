@@ -18,15 +18,15 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
 
     DataSet ForKRADocId(string Companyid, string ApplicatnNo)
     {
-        string[] strStoreTempDelete = new string[4];
-        strStoreTempDelete[0] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + Companyid + "|" + GenericStoreProcedure.ParamType.In + "";
-        strStoreTempDelete[1] = "User|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + _UserID + "|" + GenericStoreProcedure.ParamType.In + "";
-        strStoreTempDelete[2] = "CreatedateTime|" + GenericStoreProcedure.ParamDBType.DateTime + "|0|" + oDBEngine.GetDate().ToString() + "|" + GenericStoreProcedure.ParamType.In + "";
-        strStoreTempDelete[3] = "AppliNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + ApplicatnNo + "|" + GenericStoreProcedure.ParamType.In + "";
+        string[] strKRADocIdParams = new string[4];
+        strKRADocIdParams[0] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + Companyid + "|" + GenericStoreProcedure.ParamType.In + "";
+        strKRADocIdParams[1] = "User|" + GenericStoreProcedure.ParamDBType.VarChar + "|10|" + _UserID + "|" + GenericStoreProcedure.ParamType.In + "";
+        strKRADocIdParams[2] = "CreatedateTime|" + GenericStoreProcedure.ParamDBType.DateTime + "|0|" + oDBEngine.GetDate().ToString() + "|" + GenericStoreProcedure.ParamType.In + "";
+        strKRADocIdParams[3] = "AppliNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + ApplicatnNo + "|" + GenericStoreProcedure.ParamType.In + "";
 
         oGenericStoreProcedure = new GenericStoreProcedure();
-        DataSet dsDeleteTemp = oGenericStoreProcedure.Procedure_DataSet(strStoreTempDelete, "Update_KRADocID");
-        return dsDeleteTemp;
+        DataSet dsKRADocId = oGenericStoreProcedure.Procedure_DataSet(strKRADocIdParams, "Update_KRADocID");
+        return dsKRADocId;
     }
     protected void cmbAccHolderType_CallBack(object source, DevExpress.Web.ASPxClasses.CallbackEventArgsBase e)
     {
@@ -363,22 +363,22 @@ public partial class KRA_Pages_RegistrationForm : System.Web.UI.Page, System.Web
                             FileHolder = dtchecker.GetXml();
                         }
                     }
-                    string[] strStoreTempDelete = new string[9];
-                    strStoreTempDelete[0] = "CallFor|" + GenericStoreProcedure.ParamDBType.VarChar + "|30|" + "PartnerRecord" + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[1] = "CallBy|" + GenericStoreProcedure.ParamDBType.VarChar + "|100|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[2] = "FromDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[3] = "ToDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[4] = "FormNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[5] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[6] = "KraXML|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileHolder + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[7] = "KraXMLMakerPartner|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileVerifier + "|" + GenericStoreProcedure.ParamType.In + "";
-                    strStoreTempDelete[8] = "ParentPartnerID|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "16" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    string[] ComparePartnerParamList = new string[9];
+                    ComparePartnerParamList[0] = "CallFor|" + GenericStoreProcedure.ParamDBType.VarChar + "|30|" + "PartnerRecord" + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[1] = "CallBy|" + GenericStoreProcedure.ParamDBType.VarChar + "|100|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[2] = "FromDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[3] = "ToDate|" + GenericStoreProcedure.ParamDBType.DateTime + "|30|" + "1900-01-01" + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[4] = "FormNo|" + GenericStoreProcedure.ParamDBType.VarChar + "|16|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[5] = "Company|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[6] = "KraXML|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileHolder + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[7] = "KraXMLMakerPartner|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "-1" + "|" + FileVerifier + "|" + GenericStoreProcedure.ParamType.In + "";
+                    ComparePartnerParamList[8] = "ParentPartnerID|" + GenericStoreProcedure.ParamDBType.VarChar + "|" + "16" + "|" + string.Empty + "|" + GenericStoreProcedure.ParamType.In + "";
 
                     oGenericStoreProcedure = new GenericStoreProcedure();
-                    DataSet dsHoldings = oGenericStoreProcedure.Procedure_DataSet(strStoreTempDelete, "KraVerification");
-                    if (dsHoldings != null && dsHoldings.Tables.Count > 0 && dsHoldings.Tables[0].Rows.Count > 0)
+                    DataSet dsPartnerCompare = oGenericStoreProcedure.Procedure_DataSet(ComparePartnerParamList, "KraVerification");
+                    if (dsPartnerCompare != null && dsPartnerCompare.Tables.Count > 0 && dsPartnerCompare.Tables[0].Rows.Count > 0)
                     {
-                        CbpCompare.JSProperties["cpPartnerRecordCompare"] = dsHoldings.Tables[0].Rows[0][0].ToString();
+                        CbpCompare.JSProperties["cpPartnerRecordCompare"] = dsPartnerCompare.Tables[0].Rows[0][0].ToString();
                     }
                 }
             }
